@@ -1,0 +1,12 @@
+namespace Obmelia.Ui.Enums
+{
+    public enum ImportartEnums
+    {
+        Stamm,
+        Krankheit,
+        Unterricht,
+        Abteilung,
+        Ferien,
+        Gruppenprozesse
+    }
+}

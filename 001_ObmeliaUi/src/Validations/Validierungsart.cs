@@ -1,0 +1,9 @@
+namespace Obmelia.Ui.Validations
+{
+    public enum Validierungsart
+    {
+        AlleValidieren,
+        NeueValidieren,
+        Einzelsatz
+    }
+}

@@ -1,0 +1,9 @@
+namespace Obmelia.Ui.ViewModels.Meldungen
+{
+    public enum Meldungstyp
+    {
+        BEM,
+        LFZ,
+        Gesundmeldung
+    }
+}

@@ -1,0 +1,11 @@
+namespace Obmelia.Ui.ViewModels
+{
+    /// <summary>
+    /// Modus kann Add oder Edit sein
+    /// </summary>
+    public enum Modus
+    {
+        Add,
+        Edit
+    }
+}
