@@ -1,0 +1,13 @@
+using Xunit;
+
+namespace Obmelia.Tests
+{
+    public class UpdateDbTests
+    {
+        [Fact]
+        public void Platzhalter()
+        {
+            Assert.True(true);
+        }
+    }
+}
