@@ -1,7 +1,8 @@
 #region
 
 using System;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using Obmelia.Ui.Serviceinterface;
 using Obmelia.Ui.ViewModels;
 

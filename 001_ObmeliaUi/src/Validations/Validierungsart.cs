@@ -4,6 +4,7 @@ namespace Obmelia.Ui.Validations
     {
         AlleValidieren,
         NeueValidieren,
-        Einzelsatz
+        Einzelsatz,
+        Gesamt = AlleValidieren
     }
 }

@@ -6,6 +6,8 @@ namespace Obmelia.Ui.ViewModels
     public enum Modus
     {
         Add,
-        Edit
+        Edit,
+        Create,
+        New = Add
     }
 }
