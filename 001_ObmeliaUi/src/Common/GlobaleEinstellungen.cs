@@ -7,6 +7,7 @@ using System.Windows;
 
 using Obmelia.Business;
 using Obmelia.Data;
+using QueryHistorie = Obmelia.Data.QueryHistorie;
 using Obmelia.Ui.Properties;
 
 namespace Obmelia.Ui.Common

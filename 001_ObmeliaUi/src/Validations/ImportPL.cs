@@ -4,6 +4,9 @@ using System.Collections.Generic;
 using System.Windows;
 using Obmelia.Business;
 using Obmelia.Data;
+using Lehrerstammdatum = Obmelia.Business.Lehrerstammdatum;
+using Lehrerkrankheitstag = Obmelia.Business.Lehrerkrankheitstag;
+using Wochenarbeitstag = Obmelia.Business.Wochenarbeitstag;
 using Obmelia.Ui.Views;
 
 

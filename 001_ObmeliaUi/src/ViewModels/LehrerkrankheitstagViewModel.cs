@@ -1,5 +1,8 @@
 using Obmelia.Business;
 using Obmelia.Data;
+using Krankheitsgrund = Obmelia.Business.Krankheitsgrund;
+using Lehrerkrankheitstag = Obmelia.Business.Lehrerkrankheitstag;
+using Lehrerstammdatum = Obmelia.Business.Lehrerstammdatum;
 using Obmelia.Export;
 using Obmelia.Ui.Common;
 using Obmelia.Ui.Validations;

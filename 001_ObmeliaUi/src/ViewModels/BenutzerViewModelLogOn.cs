@@ -1,0 +1,150 @@
+using Obmelia.Business;
+using Obmelia.Ui.Common;
+using Obmelia.Ui.Service;
+using Obmelia.Ui.Serviceinterface;
+
+namespace Obmelia.Ui.ViewModels
+{
+    /// <summary>
+    /// Anmeldung: Prüfung von Benutzerkennung und Kennwort, erzwungene Kennwortänderung und
+    /// "Kennwort vergessen".
+    /// </summary>
+    public partial class BenutzerViewModel
+    {
+        private ILogOnDialog logOnDialog;
+
+        /// <summary>
+        /// True, sobald die Anmeldung gelungen ist.
+        /// </summary>
+        public bool Angemeldet { get; private set; }
+
+        public ActionCommand LogOnCommand
+        {
+            get
+            {
+                return new ActionCommand(p =>
+                     this.LogOn());
+            }
+        }
+
+        /// <summary>
+        /// Zeigt die Anmeldung und kehrt erst nach dem Schließen des Fensters zurück; true, wenn die
+        /// Anmeldung gelungen ist.
+        /// </summary>
+        public bool ShowLogOn()
+        {
+            this.LogOnType = 0;
+            this.logOnDialog = ServiceProvider.Instance.Get<ILogOnDialog>();
+            this.logOnDialog.BindViewModel<BenutzerViewModel>(this);
+            this.logOnDialog.ShowDialog();
+            return this.Angemeldet;
+        }
+
+        /// <summary>
+        /// Das Kennwort wird mit der gespeicherten Benutzerkennung als Salt gehasht und mit dem
+        /// gespeicherten Hash verglichen; das Notfallkennwort des Tages wird ohne Salt gehasht
+        /// geprüft und verlangt danach ein neues Kennwort. Inaktive Benutzer werden abgewiesen.
+        /// </summary>
+        public void LogOn()
+        {
+            LogOnError = "";
+
+            if (string.IsNullOrWhiteSpace(this.Benutzerkennung) || this.SecurePassword == null || this.SecurePassword.Length == 0)
+            {
+                LogOnError = "Fehler bei der Anmeldung. Keine Benutzerkennung und/oder kein Kennwort eingegeben.";
+                return;
+            }
+
+            BenutzerManager bm = new BenutzerManager();
+            Benutzer benutzer = bm.GetBenutzerKennung(this.Benutzerkennung.Trim());
+            if (benutzer == null)
+            {
+                LogOnError = "Fehler bei der Anmeldung. Die Benutzerkennung ist nicht bekannt.";
+                return;
+            }
+
+            bool notfall = Sicherheit.IsNotfallkennwort(GlobaleEinstellungen.SchulNummer, Sicherheit.GetHash(this.SecurePassword, ""));
+            if (!notfall && Sicherheit.GetHash(this.SecurePassword, benutzer.Benutzerkennung) != benutzer.Kennwort)
+            {
+                LogOnError = "Fehler bei der Anmeldung. Benutzerkennung oder Kennwort ist falsch.";
+                VisibilityKennwortVergessen = System.Windows.Visibility.Visible;
+                return;
+            }
+
+            if (!benutzer.BenutzerAktiv)
+            {
+                LogOnError = "Fehler bei der Anmeldung. Der Benutzer ist nicht aktiv.";
+                return;
+            }
+
+            this.Id = benutzer.Id;
+            this.Benutzerkennung = benutzer.Benutzerkennung;
+            this.Nachname = benutzer.Nachname;
+            this.Vorname = benutzer.Vorname;
+            this.LetztesLogin = benutzer.LetztesLogin;
+            this.Kennwort = benutzer.Kennwort;
+            this.AnzahlAnmeldungen = benutzer.AnzahlAnmeldungen;
+            this.MussAendernPWD = benutzer.MussAendernPWD;
+            this.BenutzerAktiv = benutzer.BenutzerAktiv;
+
+            if (this.MussAendernPWD || notfall)
+            {
+                if (!KennwortÄndern(notfall))
+                {
+                    LogOnError = "Fehler bei der Anmeldung. Das Kennwort muss vor der Anmeldung geändert werden.";
+                    return;
+                }
+            }
+
+            this.AnzahlAnmeldungen = this.AnzahlAnmeldungen + 1;
+            Sicherheit.SetLogonInfo(this.Benutzerkennung, this.AnzahlAnmeldungen);
+            GlobaleEinstellungen.Benutzer = this.Benutzerkennung;
+            GlobaleEinstellungen.SaveBenutzer();
+            Obmelia.Data.Historie.Benutzer = this.Id;
+
+            this.Angemeldet = true;
+            this.logOnDialog.Close();
+        }
+
+        /// <summary>
+        /// Zeigt den Dialog zum Ändern des Kennworts ohne das Feld für das bisherige Kennwort: es ist
+        /// schon in der Anmeldung eingegeben (SecurePassword). Nach dem Notfallkennwort gilt dieses als
+        /// bisheriges Kennwort. True, wenn ein neues Kennwort gespeichert wurde.
+        /// </summary>
+        private bool KennwortÄndern(bool notfall)
+        {
+            if (notfall)
+            {
+                this.Kennwort = Sicherheit.GetHash(this.SecurePassword, this.Benutzerkennung);
+            }
+            var kennwortVorher = this.Kennwort;
+
+            this.SecurePasswordNew = null;
+            this.SecurePasswordConfirm = null;
+            this.VisibilityPasswordAlt = System.Windows.Visibility.Collapsed;
+            VisibilityKennwortVergessen = System.Windows.Visibility.Collapsed;
+            this.Fokus = "PasswordNeu1Box";
+            this.changePasswordDialog = ServiceProvider.Instance.Get<IChangePasswordDialog>();
+            this.changePasswordDialog.BindViewModel<BenutzerViewModel>(this);
+            this.changePasswordDialog.ShowDialog();
+
+            return this.Kennwort != kennwortVorher;
+        }
+
+        /// <summary>
+        /// Erklärt, wie ein vergessenes Kennwort ersetzt wird.
+        /// </summary>
+        public void KennwortVergessen()
+        {
+            MessageBoxViewModel m = new MessageBoxViewModel("", "Kennwort vergessen");
+            m.Message = "Ihr OBMELIA-Administrator kann Ihr Kennwort in der Benutzerverwaltung zurücksetzen. " +
+                        "Danach müssen Sie bei der Anmeldung ein neues Kennwort vergeben.\r\n\r\n" +
+                        "Hat der Administrator (OBMELIA-Admin) sein Kennwort vergessen, kann er sich mit dem " +
+                        "Notfallkennwort des heutigen Tages für die Schulnummer " + GlobaleEinstellungen.SchulNummer +
+                        " anmelden und muss dann ein neues Kennwort vergeben.";
+            m.Buttons = System.Windows.MessageBoxButton.OK;
+            m.Image = System.Windows.MessageBoxImage.Information;
+            m.Show(this.Dialogs);
+        }
+    }
+}
