@@ -1,3 +1,4 @@
+using System.Net;
 using Obmelia.Business;
 using Obmelia.Ui.Common;
 using Obmelia.Ui.Service;
@@ -87,13 +88,9 @@ namespace Obmelia.Ui.ViewModels
             this.MussAendernPWD = benutzer.MussAendernPWD;
             this.BenutzerAktiv = benutzer.BenutzerAktiv;
 
-            if (this.MussAendernPWD || notfall)
+            if ((this.MussAendernPWD || notfall) && !KennwortÄndern())
             {
-                if (!KennwortÄndern(notfall))
-                {
-                    LogOnError = "Fehler bei der Anmeldung. Das Kennwort muss vor der Anmeldung geändert werden.";
-                    return;
-                }
+                return;
             }
 
             this.AnzahlAnmeldungen = this.AnzahlAnmeldungen + 1;
@@ -107,28 +104,74 @@ namespace Obmelia.Ui.ViewModels
         }
 
         /// <summary>
-        /// Zeigt den Dialog zum Ändern des Kennworts ohne das Feld für das bisherige Kennwort: es ist
-        /// schon in der Anmeldung eingegeben (SecurePassword). Nach dem Notfallkennwort gilt dieses als
-        /// bisheriges Kennwort. True, wenn ein neues Kennwort gespeichert wurde.
+        /// Verlangt ein neues Kennwort über den Dialog zum Ändern des Kennworts, mit einem
+        /// ChangePasswordViewModel, dessen Ok den Dialog mit true schließt. Das bisherige Kennwort
+        /// ist mit der Anmeldung schon geprüft. True, wenn das neue Kennwort gespeichert wurde.
         /// </summary>
-        private bool KennwortÄndern(bool notfall)
+        private bool KennwortÄndern()
         {
-            if (notfall)
+            var dialog = ServiceProvider.Instance.Get<IChangePasswordDialog>();
+            var view = new ChangePasswordDialogView(dialog);
+            var kennwortDialog = new ChangePasswordViewModel(view);
+            dialog.BindViewModel<ChangePasswordViewModel>(kennwortDialog);
+            if (view.ShowDialog() != true)
             {
-                this.Kennwort = Sicherheit.GetHash(this.SecurePassword, this.Benutzerkennung);
+                LogOnError = "Fehler bei der Anmeldung. Das Kennwort muss vor der Anmeldung geändert werden.";
+                return false;
             }
-            var kennwortVorher = this.Kennwort;
 
-            this.SecurePasswordNew = null;
-            this.SecurePasswordConfirm = null;
-            this.VisibilityPasswordAlt = System.Windows.Visibility.Collapsed;
-            VisibilityKennwortVergessen = System.Windows.Visibility.Collapsed;
-            this.Fokus = "PasswordNeu1Box";
-            this.changePasswordDialog = ServiceProvider.Instance.Get<IChangePasswordDialog>();
-            this.changePasswordDialog.BindViewModel<BenutzerViewModel>(this);
-            this.changePasswordDialog.ShowDialog();
+            if (kennwortDialog.SecurePasswordNew == null || kennwortDialog.SecurePasswordConfirm == null
+                || !Sicherheit.IstKennwortIdentisch(kennwortDialog.SecurePasswordNew, kennwortDialog.SecurePasswordConfirm))
+            {
+                LogOnError = "Fehler bei der Anmeldung. Die Kennwörter stimmen nicht überein.";
+                return false;
+            }
+            if (!Sicherheit.IsSecurePassword(new NetworkCredential("", kennwortDialog.SecurePasswordNew).Password))
+            {
+                LogOnError = "Fehler bei der Anmeldung. Das neue Kennwort ist nicht sicher genug.";
+                return false;
+            }
 
-            return this.Kennwort != kennwortVorher;
+            string neuerHash;
+            if (!Sicherheit.ChangePassword(this.Benutzerkennung, kennwortDialog.SecurePasswordNew, out neuerHash))
+            {
+                LogOnError = "Fehler bei der Anmeldung. Beim Ändern des Kennwortes ist ein Fehler aufgetreten.";
+                return false;
+            }
+            this.Kennwort = neuerHash;
+            this.MussAendernPWD = false;
+            return true;
+        }
+
+        /// <summary>
+        /// IChangePasswordView über dem IChangePasswordDialog, damit ChangePasswordViewModel den Dialog
+        /// mit Ok oder Abbrechen schließen und das Ergebnis setzen kann.
+        /// </summary>
+        private class ChangePasswordDialogView : IChangePasswordView
+        {
+            private readonly IChangePasswordDialog _dialog;
+
+            public ChangePasswordDialogView(IChangePasswordDialog dialog)
+            {
+                _dialog = dialog;
+            }
+
+            public bool? DialogResult { get; set; }
+
+            public void Close()
+            {
+                _dialog.Close();
+            }
+
+            public bool? ShowDialog()
+            {
+                _dialog.ShowDialog();
+                return DialogResult;
+            }
+
+            public void SetOwner(object window)
+            {
+            }
         }
 
         /// <summary>
