@@ -8,6 +8,7 @@ using Obmelia.Ui.Common;
 using Obmelia.Ui.Dialogs.ViewModels;
 using Obmelia.Ui.Service;
 using Obmelia.Ui.Serviceinterface;
+using Obmelia.Ui.Validations;
 
 namespace Obmelia.Ui.ViewModels
 {
@@ -182,9 +183,9 @@ namespace Obmelia.Ui.ViewModels
 
         #region Commands
 
-        // Die Fenster der Bildschirme setzen ihr ViewModel selbst (im Konstruktor oder über
-        // {Binding ..., Source={StaticResource Locator}}); nach dem Schließen wird "Aktuelles" neu
-        // gelesen.
+        // Jeder Bildschirm bekommt die gemeinsame Instanz seines ViewModels; die Fenster der
+        // Lehrerdaten, der Fehlerliste, der Einstellungen und der Historie setzen ihr ViewModel
+        // selbst. Nach dem Schließen wird "Aktuelles" neu gelesen.
 
         public ActionCommand AktuellesCommand
         {
@@ -197,7 +198,9 @@ namespace Obmelia.Ui.ViewModels
             {
                 return new ActionCommand(p =>
                 {
-                    ServiceProvider.Instance.Get<IEingabeDialog>().ShowDialog();
+                    var dialog = ServiceProvider.Instance.Get<IEingabeDialog>();
+                    dialog.BindViewModel(LehrerstammdatumListViewModel.Instance());
+                    dialog.ShowDialog();
                     this.Aktualisieren();
                 });
             }
@@ -209,6 +212,7 @@ namespace Obmelia.Ui.ViewModels
             {
                 return new ActionCommand(p =>
                 {
+                    ImportPL.Prüfen(Validierungsart.Gesamt, 0);
                     ServiceProvider.Instance.Get<IFehlerlisteDialog>().ShowDialog();
                     this.Aktualisieren();
                 });
@@ -221,7 +225,9 @@ namespace Obmelia.Ui.ViewModels
             {
                 return new ActionCommand(p =>
                 {
-                    ServiceProvider.Instance.Get<IMaßnahmenDialog>().ShowDialog();
+                    var dialog = ServiceProvider.Instance.Get<IMaßnahmenDialog>();
+                    dialog.BindViewModel(MaßnahmenübersichtListViewModel.Instance());
+                    dialog.ShowDialog();
                     this.Aktualisieren();
                 });
             }
@@ -233,7 +239,9 @@ namespace Obmelia.Ui.ViewModels
             {
                 return new ActionCommand(p =>
                 {
-                    ServiceProvider.Instance.Get<IStatistiktabelleListDialog>().ShowDialog();
+                    var dialog = ServiceProvider.Instance.Get<IStatistiktabelleListDialog>();
+                    dialog.BindViewModel(StatistiktabelleListViewModel.Instance());
+                    dialog.ShowDialog();
                     this.Aktualisieren();
                 });
             }
@@ -245,7 +253,9 @@ namespace Obmelia.Ui.ViewModels
             {
                 return new ActionCommand(p =>
                 {
-                    ServiceProvider.Instance.Get<IImportDialog>().ShowDialog();
+                    var dialog = ServiceProvider.Instance.Get<IImportDialog>();
+                    dialog.BindViewModel(new ImportViewModel());
+                    dialog.ShowDialog();
                     this.Aktualisieren();
                 });
             }
@@ -257,7 +267,9 @@ namespace Obmelia.Ui.ViewModels
             {
                 return new ActionCommand(p =>
                 {
-                    ServiceProvider.Instance.Get<IFerienZeitraumListDialog>().ShowDialog();
+                    var dialog = ServiceProvider.Instance.Get<IFerienZeitraumListDialog>();
+                    dialog.BindViewModel(FerienZeitraumListViewModel.Instance());
+                    dialog.ShowDialog();
                     this.Aktualisieren();
                 });
             }
@@ -269,7 +281,9 @@ namespace Obmelia.Ui.ViewModels
             {
                 return new ActionCommand(p =>
                 {
-                    ServiceProvider.Instance.Get<IBenutzerListDialog>().ShowDialog();
+                    var dialog = ServiceProvider.Instance.Get<IBenutzerListDialog>();
+                    dialog.BindViewModel(BenutzerListViewModel.Instance());
+                    dialog.ShowDialog();
                     this.Aktualisieren();
                 });
             }
