@@ -22,9 +22,9 @@ namespace Obmelia.Business
         public string Beschreibung { get; set; }
 
         /// <summary>
-        /// Private so callers must go through the full constructor.
+        /// Public for the object initializer of the holiday screen.
         /// </summary>
-        private FerienZeitraum()
+        public FerienZeitraum()
         {
         }
 

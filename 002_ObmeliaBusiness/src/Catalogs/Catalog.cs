@@ -45,13 +45,13 @@ namespace Obmelia.Business.Catalogs
 
         private static void InitialisierungKataloge()
         {
-            List<Data.Lehrerstammdatum> stammdaten = new LehrerstammdatumManager().LehrerstammdatumList;
+            List<Lehrerstammdatum> stammdaten = new LehrerstammdatumManager().LehrerstammdatumList;
 
             _lehrerKuerzel.Clear();
             _lehrerId.Clear();
             _lehrerRV_Id.Clear();
 
-            foreach (Data.Lehrerstammdatum stammdatum in stammdaten)
+            foreach (Lehrerstammdatum stammdatum in stammdaten)
             {
                 //Dictionary erstellen zur Feststellung, ob Lehrer existiert
                 //Dictionary erstellen zum Laden des Lehrernamens oder des Anamens zu einer ID (z.B. Vertretung mit Lehrernamen)
