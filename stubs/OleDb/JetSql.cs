@@ -168,6 +168,29 @@ namespace System.Data.OleDb
         }
 
         /// <summary>
+        /// The declared type of each result column of the statement, null where a column is an
+        /// expression. Microsoft.Data.Sqlite reports the stored value's class for those instead.
+        /// </summary>
+        internal static string[] DeclaredTypes(SqliteConnection connection, string sql)
+        {
+            SQLitePCL.sqlite3_stmt stmt;
+            if (SQLitePCL.raw.sqlite3_prepare_v2(connection.Handle, sql, out stmt) != SQLitePCL.raw.SQLITE_OK || stmt == null || stmt.IsInvalid)
+            {
+                if (stmt != null) stmt.Dispose();
+                return new string[0];
+            }
+            using (stmt)
+            {
+                var types = new string[SQLitePCL.raw.sqlite3_column_count(stmt)];
+                for (var i = 0; i < types.Length; i++)
+                {
+                    types[i] = SQLitePCL.raw.sqlite3_column_decltype(stmt, i).utf8_to_string();
+                }
+                return types;
+            }
+        }
+
+        /// <summary>
         /// Jet's CLR type for a declared column type; null where the column has none.
         /// </summary>
         internal static Type ClrType(string declared)

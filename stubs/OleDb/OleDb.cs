@@ -161,7 +161,8 @@ namespace System.Data.OleDb
         {
             try
             {
-                return new OleDbDataReader(Build().ExecuteReader(behavior));
+                var cmd = Build();
+                return new OleDbDataReader(cmd.ExecuteReader(behavior), JetSql.DeclaredTypes(Connection.Inner, cmd.CommandText));
             }
             catch (SqliteException ex)
             {
@@ -293,10 +294,21 @@ namespace System.Data.OleDb
     public sealed class OleDbDataReader : DbDataReader
     {
         private readonly SqliteDataReader inner;
+        private readonly string[] declaredTypes;
 
-        internal OleDbDataReader(SqliteDataReader inner)
+        internal OleDbDataReader(SqliteDataReader inner, string[] declaredTypes)
         {
             this.inner = inner;
+            this.declaredTypes = declaredTypes;
+        }
+
+        /// <summary>
+        /// The column's declared type; null for an expression (Count, MIN, Sum …), which has none.
+        /// </summary>
+        private Type Declared(int ordinal)
+        {
+            if (ordinal < declaredTypes.Length && declaredTypes[ordinal] == null) return null;
+            return JetSql.ClrType(inner.GetDataTypeName(ordinal));
         }
 
         public override object this[int ordinal] { get { return GetValue(ordinal); } }
@@ -317,13 +329,13 @@ namespace System.Data.OleDb
 
         public override Type GetFieldType(int ordinal)
         {
-            var t = JetSql.ClrType(inner.GetDataTypeName(ordinal));
+            var t = Declared(ordinal) ?? JetSql.ClrType(inner.GetDataTypeName(ordinal));
             return t ?? typeof(string);
         }
 
         public override object GetValue(int ordinal)
         {
-            var declared = JetSql.ClrType(inner.GetDataTypeName(ordinal));
+            var declared = Declared(ordinal);
             if (declared == typeof(bool) && inner.IsDBNull(ordinal)) return false;
             if (inner.IsDBNull(ordinal)) return DBNull.Value;
             return JetSql.FromDb(inner.GetValue(ordinal), declared);

@@ -25,6 +25,17 @@ namespace Obmelia.Tests
             }
         }
 
+        [Theory]
+        [InlineData("2026-10-03 00:00:00", true)]
+        [InlineData("2026-10-20 00:00:00", false)]
+        public void IstDatumInFerienkalenderNurBeiEintaegigemEintrag(string datum, bool erwartet)
+        {
+            using (new TestDatenbank())
+            {
+                Assert.Equal(erwartet, UpdateDb.IstDatumInFerienkalender(datum));
+            }
+        }
+
         [Fact]
         public void RunCmdMeldetFehlerDerDatenbank()
         {
