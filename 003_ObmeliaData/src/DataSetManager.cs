@@ -1662,10 +1662,9 @@ namespace Obmelia.Data
                 {
                     var a = new OBMELIADataSetTableAdapters.MaßnahmendetailsTableAdapter();
                     a.FillByMaßnahmeId(c.Maßnahmendetails, maßnahmenId);
-                    // The rows come from a separate GetDataByMaßnahmeId table. The Update call
-                    // only writes c.Maßnahmendetails, whose rows are not the ones marked as
-                    // deleted here.
-                    foreach (var r in a.GetDataByMaßnahmeId(maßnahmenId))
+                    // The rows of c.Maßnahmendetails are marked as deleted, and the Update call
+                    // writes them.
+                    foreach (var r in c.Maßnahmendetails)
                     {
                         r.Delete();
                     }
