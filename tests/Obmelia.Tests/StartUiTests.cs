@@ -1,0 +1,166 @@
+using System;
+using System.Net;
+using System.Security;
+using Obmelia.Business;
+using Obmelia.Ui.Common;
+using Xunit;
+
+namespace Obmelia.Tests
+{
+    /// <summary>
+    /// Anmeldung (Sicherheit) und Stichtag der Statistik (GlobaleEinstellungen.SetStichtag), je auf
+    /// einer eigenen Kopie der Vorlage.
+    /// </summary>
+    [Collection("Datenbank")]
+    public class StartUiTests
+    {
+        /// <summary>
+        /// Richtet die Verbindungen auf die Kopie aus, wie der Programmstart es tut.
+        /// </summary>
+        private static TestDatenbank Datenbank()
+        {
+            var db = new TestDatenbank();
+            GlobaleEinstellungen.ProgrammPfad = db.Ordner;
+            GlobaleEinstellungen.DatenbankPfad = db.Ordner;
+            GlobaleEinstellungen.ModifyConnectionStrings(db.Ordner);
+            return db;
+        }
+
+        private static SecureString Kennwort(string kennwort)
+        {
+            return new NetworkCredential("", kennwort).SecurePassword;
+        }
+
+        [Theory]
+        [InlineData("Geheim#12", "Meier", true)]
+        [InlineData("geheim#12", "Meier", false)]
+        [InlineData("Geheim#12", "Müller", false)]
+        public void AnmeldungVergleichtDenMitDerKennungGesalzenenHash(string eingabe, string kennung, bool passt)
+        {
+            var gespeichert = Sicherheit.GetHash(Kennwort("Geheim#12"), "Meier");
+            Assert.Equal(passt, Sicherheit.GetHash(Kennwort(eingabe), kennung) == gespeichert);
+        }
+
+        [Fact]
+        public void VorlageMeldetAdminMitStartkennwortAn()
+        {
+            using (Datenbank())
+            {
+                var admin = new BenutzerManager().GetBenutzerKennung("OBMELIA-Admin");
+                Assert.Equal(admin.Kennwort, Sicherheit.GetHash(Kennwort("Start#2026"), admin.Benutzerkennung));
+                Assert.NotEqual(admin.Kennwort, Sicherheit.GetHash(Kennwort("Start#2027"), admin.Benutzerkennung));
+                Assert.True(admin.MussAendernPWD);
+            }
+        }
+
+        [Fact]
+        public void ChangePasswordSpeichertNeuenHashUndHebtZwangAuf()
+        {
+            using (Datenbank())
+            {
+                string neuerHash;
+                Assert.True(Sicherheit.ChangePassword("OBMELIA-Admin", Kennwort("Neu#2026x"), out neuerHash));
+
+                var admin = new BenutzerManager().GetBenutzerKennung("OBMELIA-Admin");
+                Assert.Equal(Sicherheit.GetHash(Kennwort("Neu#2026x"), "OBMELIA-Admin"), neuerHash);
+                Assert.Equal(neuerHash, admin.Kennwort);
+                Assert.False(admin.MussAendernPWD);
+            }
+        }
+
+        [Fact]
+        public void ChangePasswordFuerUnbekanntenBenutzerScheitert()
+        {
+            using (Datenbank())
+            {
+                string neuerHash;
+                Assert.False(Sicherheit.ChangePassword("Niemand", Kennwort("Neu#2026x"), out neuerHash));
+                Assert.Equal("", neuerHash);
+            }
+        }
+
+        [Theory]
+        [InlineData("Abcdefg1", true)]
+        [InlineData("Abcdef1", false)]
+        [InlineData("abcdefgh", false)]
+        [InlineData("abcdefg!", true)]
+        [InlineData("abcdefgä", false)]
+        public void IsSecurePasswordVerlangtAchtZeichenAusZweiGruppen(string kennwort, bool sicher)
+        {
+            Assert.Equal(sicher, Sicherheit.IsSecurePassword(kennwort));
+        }
+
+        /// <summary>
+        /// Setzt den gespeicherten und den geladenen Stichtag wie LoadEigenschaften.
+        /// </summary>
+        private static void SetzeStichtag(DateTime stichtag)
+        {
+            var manager = new EinstellungManager();
+            var einstellung = manager.GetEinstellung();
+            einstellung.ErhebungsStichtag = stichtag;
+            manager.UpdateEinstellung(einstellung);
+            GlobaleEinstellungen.ErhebungsStichtag = stichtag;
+        }
+
+        [Fact]
+        public void SetStichtagNormalesJahrNimmtVorjahrAlsZeitraum()
+        {
+            using (Datenbank())
+            {
+                SetzeStichtag(new DateTime(2026, 10, 15));
+
+                Assert.Equal(new DateTime(2027, 10, 15), GlobaleEinstellungen.SetStichtag(2027, false, false));
+
+                var einstellung = new EinstellungManager().GetEinstellung();
+                Assert.Equal(new DateTime(2027, 10, 15), einstellung.ErhebungsStichtag);
+                Assert.Equal(new DateTime(2026, 1, 1), einstellung.ErhebungszeitraumBegin);
+                Assert.Equal(new DateTime(2026, 12, 31), einstellung.ErhebungszeitraumEnde);
+            }
+        }
+
+        [Theory]
+        [InlineData(2027, 28)]
+        [InlineData(2028, 29)]
+        public void SetStichtagSchalttagWirdImGemeinjahrDer28(int jahr, int tag)
+        {
+            using (Datenbank())
+            {
+                SetzeStichtag(new DateTime(2024, 2, 29));
+
+                Assert.Equal(new DateTime(jahr, 2, tag), GlobaleEinstellungen.SetStichtag(jahr, false, false));
+                Assert.Equal(new DateTime(jahr, 2, tag), new EinstellungManager().GetEinstellung().ErhebungsStichtag);
+            }
+        }
+
+        [Fact]
+        public void SetStichtagSchulauflösungNimmtErstenJanuarDesFolgejahres()
+        {
+            using (Datenbank())
+            {
+                Assert.Equal(new DateTime(2027, 1, 1), GlobaleEinstellungen.SetStichtag(2026, true, false));
+
+                var einstellung = new EinstellungManager().GetEinstellung();
+                Assert.Equal(new DateTime(2027, 1, 1), einstellung.ErhebungsStichtag);
+                Assert.Equal(new DateTime(DateTime.Now.Year, 1, 1), einstellung.ErhebungszeitraumBegin);
+                Assert.Equal(new DateTime(2026, 12, 31), einstellung.ErhebungszeitraumEnde);
+            }
+        }
+
+        [Fact]
+        public void SetStichtagProbeerhebungEndetAmLetztenFebruartag()
+        {
+            using (Datenbank())
+            {
+                SetzeStichtag(new DateTime(2026, 10, 15));
+                var jahr = DateTime.Now.Year;
+
+                Assert.Equal(new DateTime(jahr, 8, 29), GlobaleEinstellungen.SetStichtag(2026, false, true));
+
+                var einstellung = new EinstellungManager().GetEinstellung();
+                Assert.Equal(new DateTime(2026, 10, 15), einstellung.ErhebungsStichtag);
+                Assert.Equal(new DateTime(jahr, 1, 1), einstellung.ErhebungszeitraumBegin);
+                Assert.Equal(new DateTime(jahr, 2, DateTime.IsLeapYear(jahr) ? 29 : 28), einstellung.ErhebungszeitraumEnde);
+            }
+        }
+    }
+}
