@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Windows;
 using Obmelia.Ui.Dialogs.Presenters;
-using Obmelia.Ui.Dialogs.ViewModels;
 using Obmelia.Ui.ViewModels;
 
 namespace Obmelia.Ui.Dialogs.Views
@@ -11,10 +9,17 @@ namespace Obmelia.Ui.Dialogs.Views
     /// <summary>
     /// Beobachtet die Dialogs-Auflistung eines ViewModels. Im Fenster gesetzt mit
     /// dlg:DialogHost.Dialogs="{Binding Dialogs}" (xmlns:dlg="clr-namespace:Obmelia.Ui.Dialogs.Views").
-    /// Jeder hinzugefügte Dialog wird sofort und modal angezeigt, also noch bevor Add zurückkehrt.
+    /// Jeder hinzugefügte Dialog wird sofort und modal angezeigt, also noch bevor Add zurückkehrt;
+    /// die Auflistung selbst wird nicht verändert.
     /// </summary>
     public static class DialogHost
     {
+        /// <summary>
+        /// Das zuletzt angezeigte Add-Ereignis. Beobachten zwei offene Fenster dieselbe Auflistung,
+        /// erhalten beide dasselbe Ereignis, und der Dialog wird nur einmal angezeigt.
+        /// </summary>
+        private static NotifyCollectionChangedEventArgs letzteAnzeige;
+
         public static readonly DependencyProperty DialogsProperty =
             DependencyProperty.RegisterAttached("Dialogs", typeof(INotifyCollectionChanged), typeof(DialogHost),
                 new PropertyMetadata(null, OnDialogsChanged));
@@ -39,21 +44,36 @@ namespace Obmelia.Ui.Dialogs.Views
             {
                 ((INotifyCollectionChanged)e.NewValue).CollectionChanged += Dialogs_CollectionChanged;
             }
+
+            var window = d as Window;
+            if (window != null)
+            {
+                window.Closed -= Window_Closed;
+                window.Closed += Window_Closed;
+            }
         }
 
         /// <summary>
-        /// Zeigt jeden neuen Dialog an und nimmt ihn danach wieder aus der Auflistung; das Entfernen
-        /// wird verschoben, weil die Auflistung während ihres eigenen Ereignisses nicht geändert
-        /// werden darf.
+        /// Ein geschlossenes Fenster beobachtet die Auflistung nicht weiter.
         /// </summary>
+        private static void Window_Closed(object sender, EventArgs e)
+        {
+            var dialogs = GetDialogs((Window)sender);
+            if (dialogs != null)
+            {
+                dialogs.CollectionChanged -= Dialogs_CollectionChanged;
+            }
+        }
+
         private static void Dialogs_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            if (e.Action != NotifyCollectionChangedAction.Add)
+            if (e.Action != NotifyCollectionChangedAction.Add || ReferenceEquals(e, letzteAnzeige))
             {
                 return;
             }
-            var collection = sender as IList<IDialogViewModel>;
-            foreach (IDialogViewModel dialog in e.NewItems)
+            letzteAnzeige = e;
+
+            foreach (var dialog in e.NewItems)
             {
                 if (dialog is MessageBoxViewModel)
                 {
@@ -62,11 +82,6 @@ namespace Obmelia.Ui.Dialogs.Views
                 else if (dialog is FolderBrowserDialogViewModel)
                 {
                     new FolderBrowserDialogPresenter().Show((FolderBrowserDialogViewModel)dialog);
-                }
-                if (collection != null)
-                {
-                    var erledigt = dialog;
-                    Application.Current.Dispatcher.BeginInvoke(new Action(() => collection.Remove(erledigt)));
                 }
             }
         }
