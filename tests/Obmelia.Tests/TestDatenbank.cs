@@ -23,6 +23,8 @@ namespace Obmelia.Tests
             OBMELIAConnectionString = string.Format(AccessDB.AccessOleDbConnectionStringFormat, obmelia);
             GPCTABSConnectionString = string.Format(AccessDB.AccessOleDbConnectionStringReadFormat, gpctabs);
             QueryHistorie.Connection = OBMELIAConnectionString;
+            Obmelia.Data.Properties.Settings.Default["OBMELIAConnectionString"] = OBMELIAConnectionString;
+            Obmelia.Data.Properties.Settings.Default["GPCTABSConnectionString"] = GPCTABSConnectionString;
         }
 
         public string Ordner { get; private set; }
