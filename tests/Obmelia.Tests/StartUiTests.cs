@@ -14,18 +14,6 @@ namespace Obmelia.Tests
     [Collection("Datenbank")]
     public class StartUiTests
     {
-        /// <summary>
-        /// Richtet die Verbindungen auf die Kopie aus, wie der Programmstart es tut.
-        /// </summary>
-        private static TestDatenbank Datenbank()
-        {
-            var db = new TestDatenbank();
-            GlobaleEinstellungen.ProgrammPfad = db.Ordner;
-            GlobaleEinstellungen.DatenbankPfad = db.Ordner;
-            GlobaleEinstellungen.ModifyConnectionStrings(db.Ordner);
-            return db;
-        }
-
         private static SecureString Kennwort(string kennwort)
         {
             return new NetworkCredential("", kennwort).SecurePassword;
@@ -44,7 +32,7 @@ namespace Obmelia.Tests
         [Fact]
         public void VorlageMeldetAdminMitStartkennwortAn()
         {
-            using (Datenbank())
+            using (new TestDatenbank())
             {
                 var admin = new BenutzerManager().GetBenutzerKennung("OBMELIA-Admin");
                 Assert.Equal(admin.Kennwort, Sicherheit.GetHash(Kennwort("Start#2026"), admin.Benutzerkennung));
@@ -56,7 +44,7 @@ namespace Obmelia.Tests
         [Fact]
         public void ChangePasswordSpeichertNeuenHashUndHebtZwangAuf()
         {
-            using (Datenbank())
+            using (new TestDatenbank())
             {
                 string neuerHash;
                 Assert.True(Sicherheit.ChangePassword("OBMELIA-Admin", Kennwort("Neu#2026x"), out neuerHash));
@@ -71,7 +59,7 @@ namespace Obmelia.Tests
         [Fact]
         public void ChangePasswordFuerUnbekanntenBenutzerScheitert()
         {
-            using (Datenbank())
+            using (new TestDatenbank())
             {
                 string neuerHash;
                 Assert.False(Sicherheit.ChangePassword("Niemand", Kennwort("Neu#2026x"), out neuerHash));
@@ -105,7 +93,7 @@ namespace Obmelia.Tests
         [Fact]
         public void SetStichtagNormalesJahrNimmtVorjahrAlsZeitraum()
         {
-            using (Datenbank())
+            using (new TestDatenbank())
             {
                 SetzeStichtag(new DateTime(2026, 10, 15));
 
@@ -123,7 +111,7 @@ namespace Obmelia.Tests
         [InlineData(2028, 29)]
         public void SetStichtagSchalttagWirdImGemeinjahrDer28(int jahr, int tag)
         {
-            using (Datenbank())
+            using (new TestDatenbank())
             {
                 SetzeStichtag(new DateTime(2024, 2, 29));
 
@@ -135,7 +123,7 @@ namespace Obmelia.Tests
         [Fact]
         public void SetStichtagSchulauflösungNimmtErstenJanuarDesFolgejahres()
         {
-            using (Datenbank())
+            using (new TestDatenbank())
             {
                 Assert.Equal(new DateTime(2027, 1, 1), GlobaleEinstellungen.SetStichtag(2026, true, false));
 
@@ -149,7 +137,7 @@ namespace Obmelia.Tests
         [Fact]
         public void SetStichtagProbeerhebungEndetAmLetztenFebruartag()
         {
-            using (Datenbank())
+            using (new TestDatenbank())
             {
                 SetzeStichtag(new DateTime(2026, 10, 15));
                 var jahr = DateTime.Now.Year;
