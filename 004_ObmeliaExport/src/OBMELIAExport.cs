@@ -48,6 +48,7 @@ namespace Obmelia.Export {
                     kuerzel + ";" +
                     k.DatumBeginn.ToString("dd.MM.yyyy") + ";" +
                     k.DatumEnde.ToString("dd.MM.yyyy") + ";" +
+                    Stammdatenkataloge.GetAbwesenheitsartList().Find(a => a.ID == k.AbwArt)?.Kennung + ";" +
                     k.AbwArt.ToString()
                 );
             }
@@ -64,6 +65,7 @@ namespace Obmelia.Export {
                 // Each weekday column holds "x" when that day's flag is set and is empty
                 // otherwise.
                 sb.AppendLine(
+                    w.Schulnummer.ToString() + ";" +
                     kuerzel + ";" +
                     w.DatumBeginn.ToString("dd.MM.yyyy") + ";" +
                     w.DatumEnde.ToString("dd.MM.yyyy") + ";" +
