@@ -138,20 +138,13 @@ namespace Obmelia.Export
 			Document doc = GenerateDoc(fileName);
 			MakePDFHeader(doc, "Datenauskunft Lehrkraft");
 			PdfPTable stammdaten = Tabelle(new[] { 30, 70 });
-			stammdaten.AddCell(NewDefaultCell("Lehrkraft", 0f, 0f, 0f, 0f, 0, 4));
-			stammdaten.AddCell(NewDefaultCell(l.Lehrername + " (" + l.Kuerzel + ")", 0f, 0f, 0f, 0f, 0, 4));
-			stammdaten.AddCell(NewDefaultCell("Schulnummer", 0f, 0f, 0f, 0f, 0, 4));
-			stammdaten.AddCell(NewDefaultCell(l.Schulnummer.ToString(), 0f, 0f, 0f, 0f, 0, 4));
-			stammdaten.AddCell(NewDefaultCell("Geburtsdatum", 0f, 0f, 0f, 0f, 0, 4));
-			stammdaten.AddCell(NewDefaultCell(l.Geburtsdatum.ToString("dd.MM.yyyy"), 0f, 0f, 0f, 0f, 0, 4));
-			stammdaten.AddCell(NewDefaultCell("Geschlecht", 0f, 0f, 0f, 0f, 0, 4));
-			stammdaten.AddCell(NewDefaultCell(Stammdatenkataloge.GetGeschlecht(l.Geschlecht_Id), 0f, 0f, 0f, 0f, 0, 4));
-			stammdaten.AddCell(NewDefaultCell("Rechtsverhältnis", 0f, 0f, 0f, 0f, 0, 4));
-			stammdaten.AddCell(NewDefaultCell(Stammdatenkataloge.GetRechtsverhältnis(l.RV_Id), 0f, 0f, 0f, 0f, 0, 4));
-			stammdaten.AddCell(NewDefaultCell("Personalnummer", 0f, 0f, 0f, 0f, 0, 4));
-			stammdaten.AddCell(NewDefaultCell(l.Personalnummer, 0f, 0f, 0f, 0f, 0, 4));
-			stammdaten.AddCell(NewDefaultCell("Zeitraum", 0f, 0f, 0f, 0f, 0, 4));
-			stammdaten.AddCell(NewDefaultCell(beginn.ToString("dd.MM.yyyy") + " - " + ende.ToString("dd.MM.yyyy"), 0f, 0f, 0f, 0f, 0, 4));
+			Zeile(stammdaten, "Lehrkraft", l.Lehrername + " (" + l.Kuerzel + ")");
+			Zeile(stammdaten, "Schulnummer", l.Schulnummer.ToString());
+			Zeile(stammdaten, "Geburtsdatum", l.Geburtsdatum.ToString("dd.MM.yyyy"));
+			Zeile(stammdaten, "Geschlecht", Stammdatenkataloge.GetGeschlecht(l.Geschlecht_Id));
+			Zeile(stammdaten, "Rechtsverhältnis", Stammdatenkataloge.GetRechtsverhältnis(l.RV_Id));
+			Zeile(stammdaten, "Personalnummer", l.Personalnummer);
+			Zeile(stammdaten, "Zeitraum", beginn.ToString("dd.MM.yyyy") + " - " + ende.ToString("dd.MM.yyyy"));
 			doc.Add(stammdaten);
 
 			doc.Add(new Paragraph("Krankheitszeiten", new Font(Font.HELVETICA, 10f, Font.BOLD)));
@@ -205,16 +198,16 @@ namespace Obmelia.Export
 
 		/// <summary>
 		/// The fields every letter shares: sender school, addressee from AnschriftPDF, the teacher
-		/// and today's date; the Personalnummer only where the school form has one.
+		/// and today's date; the Personalnummer only where hatPersonalnummer.
 		/// </summary>
 		private static Dictionary<string, string> Briefkopf(Lehrerstammdatum l, int zfsl, bool hatPersonalnummer)
 		{
 			AnschriftPDF anschrift = new AnschriftPDF(l, zfsl);
 			Dictionary<string, string> felder = new Dictionary<string, string>();
-			felder["Absender"] = string.Join("\n", new[] { anschrift.SchuleBezeichnung1, anschrift.SchuleBezeichnung2, anschrift.SchuleBezeichnung3,
-				anschrift.SchuleStrasse, anschrift.SchulePLZ + " " + anschrift.SchuleOrt }.Where(z => !string.IsNullOrWhiteSpace(z)));
-			felder["Anschrift"] = string.Join("\n", new[] { anschrift.SchulAufsichtBezeichnung1, anschrift.SchulAufsichtBezeichnung2, anschrift.SchulAufsichtBezeichnung3,
-				anschrift.SchulAufsichtStrasse, anschrift.SchulAufsichtPLZ + " " + anschrift.SchulAufsichtOrt }.Where(z => !string.IsNullOrWhiteSpace(z)));
+			felder["Absender"] = Zeilen(anschrift.SchuleBezeichnung1, anschrift.SchuleBezeichnung2, anschrift.SchuleBezeichnung3,
+				anschrift.SchuleStrasse, anschrift.SchulePLZ + " " + anschrift.SchuleOrt);
+			felder["Anschrift"] = Zeilen(anschrift.SchulAufsichtBezeichnung1, anschrift.SchulAufsichtBezeichnung2, anschrift.SchulAufsichtBezeichnung3,
+				anschrift.SchulAufsichtStrasse, anschrift.SchulAufsichtPLZ + " " + anschrift.SchulAufsichtOrt);
 			felder["Schulnummer"] = l.Schulnummer.ToString();
 			felder["Schulform"] = anschrift.Schulform;
 			felder["Datum"] = DateTime.Today.ToString("dd.MM.yyyy");
@@ -251,6 +244,14 @@ namespace Obmelia.Export
 			stamper.Close();
 			reader.Close();
 			PostProccessFile(fileName, printModus);
+		}
+
+		/// <summary>
+		/// The address lines that hold text, one a line.
+		/// </summary>
+		private static string Zeilen(params string[] zeilen)
+		{
+			return string.Join("\n", zeilen.Where(z => !string.IsNullOrWhiteSpace(z)));
 		}
 
 		private static string Krankheitszeit(Lehrerkrankheitstag k)
