@@ -65,6 +65,9 @@ namespace Obmelia.Ui
 
             // Die Registrierungen der Bildschirme folgen hier.
             // -- Anfang Bildschirme --
+            ServiceProvider.Instance.Register<IImportDialog, ImportDialog>();
+            ServiceProvider.Instance.Register<IMaßnahmenDialog, MaßnahmenDialog>();
+            ServiceProvider.Instance.Register<IStatistiktabelleListDialog, StatistiktabelleListDialog>();
             // -- Ende Bildschirme --
 
             #endregion

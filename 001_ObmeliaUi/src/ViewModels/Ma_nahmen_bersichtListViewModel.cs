@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using Obmelia.Business;
 using Obmelia.Ui.Common;
+using Obmelia.Ui.Dialogs.ViewModels;
 
 namespace Obmelia.Ui.ViewModels
 {
@@ -29,6 +30,15 @@ namespace Obmelia.Ui.ViewModels
         #endregion
 
         #region Propertys für Bindung
+        /// <summary>
+        /// Dialogs-Property
+        /// </summary>
+        public ObservableCollection<IDialogViewModel> Dialogs
+        {
+            get { return _Dialogs; }
+        }
+        private ObservableCollection<IDialogViewModel> _Dialogs = new ObservableCollection<IDialogViewModel>();
+
         /// <summary>
         /// Menge der Maßnahmen, die in der Übersicht angezeigt werden
         /// </summary>
@@ -155,7 +165,7 @@ namespace Obmelia.Ui.ViewModels
 
         /// <summary>
         /// Asks before a delete when the setting Löschabfrage is on; without it the delete goes
-        /// ahead.
+        /// ahead. The window's dialog host shows the question before Show returns.
         /// </summary>
         public bool Löschabfrage(string frage)
         {
@@ -163,7 +173,10 @@ namespace Obmelia.Ui.ViewModels
             {
                 return true;
             }
-            return MessageBox.Show(frage, "Löschen", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes;
+            MessageBoxViewModel m = new MessageBoxViewModel(frage, "Löschabfrage");
+            m.Buttons = MessageBoxButton.YesNo;
+            m.Image = MessageBoxImage.Question;
+            return m.Show(this.Dialogs) == MessageBoxResult.Yes;
         }
         #endregion
     }

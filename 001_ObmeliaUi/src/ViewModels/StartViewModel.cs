@@ -226,7 +226,7 @@ namespace Obmelia.Ui.ViewModels
                 return new ActionCommand(p =>
                 {
                     var dialog = ServiceProvider.Instance.Get<IMaßnahmenDialog>();
-                    dialog.BindViewModel(MaßnahmenübersichtListViewModel.Instance());
+                    dialog.BindViewModel(new MaßnahmenübersichtListViewModel(0));
                     dialog.ShowDialog();
                     this.Aktualisieren();
                 });
@@ -240,7 +240,7 @@ namespace Obmelia.Ui.ViewModels
                 return new ActionCommand(p =>
                 {
                     var dialog = ServiceProvider.Instance.Get<IStatistiktabelleListDialog>();
-                    dialog.BindViewModel(StatistiktabelleListViewModel.Instance());
+                    dialog.BindViewModel(new StatistiktabelleListViewModel(0));
                     dialog.ShowDialog();
                     this.Aktualisieren();
                 });

@@ -8,6 +8,7 @@ using Obmelia.Business;
 using Obmelia.Business.Statistiken;
 using Obmelia.Export;
 using Obmelia.Ui.Common;
+using Obmelia.Ui.Dialogs.ViewModels;
 
 namespace Obmelia.Ui.ViewModels
 {
@@ -55,6 +56,15 @@ namespace Obmelia.Ui.ViewModels
         #endregion
 
         #region Propertys für Bindung
+        /// <summary>
+        /// Dialogs-Property
+        /// </summary>
+        public ObservableCollection<IDialogViewModel> Dialogs
+        {
+            get { return _Dialogs; }
+        }
+        private ObservableCollection<IDialogViewModel> _Dialogs = new ObservableCollection<IDialogViewModel>();
+
         /// <summary>
         /// Die Zeilen der Summentabelle, eine je Gruppe
         /// </summary>
@@ -347,7 +357,7 @@ namespace Obmelia.Ui.ViewModels
             }
             catch (Exception ex)
             {
-                MessageBox.Show("Es ist ein Fehler bei der Erstellung der Pdf-Datei aufgetreten:\r\n" + ex.Message);
+                Meldung("Es ist ein Fehler bei der Erstellung der Pdf-Datei aufgetreten:\r\n" + ex.Message);
             }
         }
 
@@ -365,12 +375,19 @@ namespace Obmelia.Ui.ViewModels
                 GlobaleEinstellungen.SchulNummer, GlobaleEinstellungen.Schulauflösung, GlobaleEinstellungen.Probeerhebung);
             if (string.IsNullOrEmpty(datei))
             {
-                MessageBox.Show("Die Lieferdatei konnte nicht erstellt werden.");
+                Meldung("Die Lieferdatei konnte nicht erstellt werden.");
             }
             else
             {
-                MessageBox.Show("Die verschlüsselte Lieferdatei wurde erstellt:\r\n" + datei);
+                Meldung("Die verschlüsselte Lieferdatei wurde erstellt:\r\n" + datei);
             }
+        }
+
+        private void Meldung(string text)
+        {
+            MessageBoxViewModel m = new MessageBoxViewModel(text, "Statistik");
+            m.Buttons = MessageBoxButton.OK;
+            m.Show(this.Dialogs);
         }
 
         /// <summary>
