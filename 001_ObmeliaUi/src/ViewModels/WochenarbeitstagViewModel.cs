@@ -43,7 +43,7 @@ namespace Obmelia.Ui.ViewModels
             set
             {
                 _endOfYear = value;
-                OnPropertyChanged("WochenarbeitstageEndOfYear");
+                OnPropertyChanged("EndOfYear");
             }
         }
         
@@ -379,7 +379,7 @@ namespace Obmelia.Ui.ViewModels
                         deleteWochenarbeitstageResult.Add(deleteWochenarbeitstag);
                     }
 
-                    lehrerstammdatum.DeleteWochenarbeitstagList(deleteWochenarbeitstageResult, lehrerstammdatum.Id);
+                    lehrerstammdatum.DeleteWochenarbeitstagList(deleteWochenarbeitstageResult, Lehrerstammdatum.Id);
                     Lehrerstammdatum.Wochenarbeitstage = Lehrerstammdatum.GetWochenarbeitstage();
                     Lehrerstammdatum.MaxWochenarbeitstagIndex = Lehrerstammdatum.Wochenarbeitstage.Count();
                 }
@@ -473,7 +473,7 @@ namespace Obmelia.Ui.ViewModels
 
                 Obmelia.Business.Lehrerstammdatum lehrerstammdatum = new Obmelia.Business.Lehrerstammdatum();
                 // All repeated periods are saved in one call before the check runs.
-                lehrerstammdatum.AddWochenarbeitstagList(wochenarbeitsZeiten, lehrerstammdatum.Id);
+                lehrerstammdatum.AddWochenarbeitstagList(wochenarbeitsZeiten, Lehrerstammdatum.Id);
                 Lehrerstammdatum.Wochenarbeitstage = Lehrerstammdatum.GetWochenarbeitstage();
                     
                 // The check must run after the save and the reload, or it would judge the old set

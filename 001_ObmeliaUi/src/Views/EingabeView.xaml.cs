@@ -35,6 +35,7 @@ namespace Obmelia.Ui.Views
 
         private void btnAlleDatensätzePrüfen(object sender, RoutedEventArgs e)
         {
+            ViewModels.LehrerstammdatumListViewModel.Instance().AlleDatensätzePrüfen();
             var wnd = new FehlerlisteView();
             wnd.ShowDialog();
         }
