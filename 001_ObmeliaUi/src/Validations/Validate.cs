@@ -469,15 +469,15 @@ namespace Obmelia.Ui.Validations
         }
 
         /// <summary>
-        /// Meldestatus aus den relevanten Tagen: BEM ab mehr als 42 Tagen oder ab der eingestellten
-        /// Zahl BEMabTage, Lohnfortzahlung und Gesundmeldung ab mehr als 42 Tagen.
+        /// Meldestatus aus den relevanten Tagen: BEM ab mehr als 42 Tagen oder ab mehr als der
+        /// eingestellten Zahl BEMabTage, Lohnfortzahlung und Gesundmeldung ab mehr als 42 Tagen.
         /// 1 LFZ, 2 BEM, 3 BEM+LFZ, 4 BEM nur nach BEMabTage, 5 BEM+LFZ+GM, 6 BEM+GM, 7 GM,
         /// 8 LFZ+GM, 0 keine Meldung.
         /// </summary>
         public static int GetMeldungStatus(int bemTage, int efzTage, int gmTage, int bemAbTage)
         {
             bool bemNachGrenze = bemTage > Meldungsgrenze;
-            bool bem = bemNachGrenze || (bemAbTage > 0 && bemTage >= bemAbTage);
+            bool bem = bemNachGrenze || (bemAbTage > 0 && bemTage > bemAbTage);
             bool efz = efzTage > Meldungsgrenze;
             bool gm = gmTage > Meldungsgrenze;
 
