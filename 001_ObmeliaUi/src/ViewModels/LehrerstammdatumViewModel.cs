@@ -13,9 +13,7 @@ using Obmelia.Ui.Service;
 using Obmelia.Ui.ViewModels.Meldungen;
 using System.Windows;
 using Obmelia.Business.Catalogs;
-using Obmelia.Export.Spread;
 using Obmelia.Ui.Dialogs.ViewModels;
-using Obmelia.Ui.Messages;
 
 namespace Obmelia.Ui.ViewModels
 {

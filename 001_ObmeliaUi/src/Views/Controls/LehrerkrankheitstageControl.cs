@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Obmelia.Data;
-using Obmelia.Ui.Helpers;
 using Obmelia.Ui.ViewModels;
 using Obmelia.Business;
 

@@ -7,7 +7,6 @@ using System.Windows.Media.Animation;
 using Obmelia.Data;
 using Obmelia.Ui.ViewModels;
 using Obmelia.Business;
-using Obmelia.Ui.Helpers;
 
 namespace Obmelia.Ui.Views.Controls
 {
