@@ -65,6 +65,10 @@ namespace Obmelia.Ui
 
             // Die Registrierungen der Bildschirme folgen hier.
             // -- Anfang Bildschirme --
+            // Lehrerdaten und Fehlerliste
+            ServiceProvider.Instance.Register<IEingabeDialog, EingabeDialog>();
+            ServiceProvider.Instance.Register<IModalDialog, LehrerstammdatumDialog>();
+            ServiceProvider.Instance.Register<IFehlerlisteDialog, FehlerlisteDialog>();
             // -- Ende Bildschirme --
 
             #endregion
