@@ -76,6 +76,12 @@ namespace Obmelia.Tests
                 Assert.Equal(1, gespeichert.LfdNr);
                 Assert.Equal(0, gespeichert.PlausiStatus);
                 Assert.Equal(0, new LehrerstammdatumManager().GetLehrerstammdatum(id).PlausiFehler);
+
+                // Eine nachträglich erfasste, frühere Meldung: ihre Tage übernimmt die Eingabe.
+                Krank(id, Montag.AddDays(-7), Montag.AddDays(-7));
+                Assert.Equal(0, Prüfen(id));
+                Assert.Equal(new[] { 1, 1, 1 }, new[] { Validate.GesamtKrankheitstage, Validate.StatistikrelevanteKrankheitstage, Validate.MaßnahmenrelevanteKrankheitstage });
+                Assert.Equal(2, new Lehrerstammdatum().GetLehrerkrankheitstageById(kt).LfdNr);
             }
         }
 

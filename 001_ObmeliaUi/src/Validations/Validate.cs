@@ -63,18 +63,19 @@ namespace Obmelia.Ui.Validations
         public static int FehlerStatusWochenarbeitstage { get; private set; }
 
         /// <summary>
-        /// Kalendertage des zuletzt berechneten Krankheitszeitraums.
+        /// Kalendertage des Krankheitszeitraums, den die letzte Prüfung neu berechnet hat: unter den
+        /// geänderten der zuletzt angelegte (höchste Id), ohne Änderung der zuletzt angelegte überhaupt.
         /// </summary>
         public static int GesamtKrankheitstage { get; private set; }
 
         /// <summary>
-        /// Für die Statistik relevante Arbeitstage des zuletzt berechneten Krankheitszeitraums.
+        /// Für die Statistik relevante Arbeitstage desselben Krankheitszeitraums.
         /// </summary>
         public static int StatistikrelevanteKrankheitstage { get; private set; }
 
         /// <summary>
-        /// Für die Maßnahmen (BEM, Lohnfortzahlung, Gesundmeldung) relevante Tage des zuletzt
-        /// berechneten Krankheitszeitraums.
+        /// Für die Maßnahmen (BEM, Lohnfortzahlung, Gesundmeldung) relevante Tage desselben
+        /// Krankheitszeitraums.
         /// </summary>
         public static int MaßnahmenrelevanteKrankheitstage { get; private set; }
 
@@ -274,6 +275,8 @@ namespace Obmelia.Ui.Validations
             bool rvGültig = Stammdatenkataloge.GetRechtsverhältnis(lehrer.RV_Id) != "ungültig";
             int lfdNr = 0;
             DateTime vorherigesEnde = DateTime.MinValue;
+            int berechnetId = -1;
+            bool berechnetGeändert = false;
 
             foreach (Lehrerkrankheitstag k in sortiert)
             {
@@ -346,12 +349,19 @@ namespace Obmelia.Ui.Validations
                 int gesamt = Krankheitstage.GetKrankheitstageGesamt(k.DatumBeginn, k.DatumEnde);
                 int statistik = Krankheitstage.GetKrankheitstageStatistik(lehrer.Id, k.DatumBeginn, k.DatumEnde, k.PlausiRelevanteKrankheitstage);
 
-                GesamtKrankheitstage = gesamt;
-                StatistikrelevanteKrankheitstage = statistik;
-                MaßnahmenrelevanteKrankheitstage = gesamt;
+                bool zeitraumGeändert = k.AbwTage != gesamt || k.PlausiRelevanteKrankheitstage != statistik || k.MassnahmenRelevanteKrankheitstage != gesamt
+                    || k.PlausiStatus != plausiStatus || k.LfdNr != lfdNr;
 
-                if (k.AbwTage != gesamt || k.PlausiRelevanteKrankheitstage != statistik || k.MassnahmenRelevanteKrankheitstage != gesamt
-                    || k.PlausiStatus != plausiStatus || k.LfdNr != lfdNr)
+                if (zeitraumGeändert ? (!berechnetGeändert || k.Id > berechnetId) : (!berechnetGeändert && k.Id > berechnetId))
+                {
+                    berechnetId = k.Id;
+                    berechnetGeändert = zeitraumGeändert;
+                    GesamtKrankheitstage = gesamt;
+                    StatistikrelevanteKrankheitstage = statistik;
+                    MaßnahmenrelevanteKrankheitstage = gesamt;
+                }
+
+                if (zeitraumGeändert)
                 {
                     geändert.Add(new Obmelia.Data.Lehrerkrankheitstag
                     {
