@@ -28,12 +28,10 @@ namespace Obmelia.Ui.Views
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            bool neu = ViewModel.Modus == Modus.Add;
-            btnSpeichernWeiter.IsEnabled = neu;
-            btnWiederholen.IsEnabled = neu;
-            btnMassenLöschen.IsEnabled = neu;
-            btnLöschen.IsEnabled = !neu;
+            // Ein noch nicht gespeicherter Zeitraum kann nicht gelöscht werden.
+            btnLöschen.IsEnabled = ViewModel.Modus == Modus.Edit;
 
+            ViewModel.Lehrerstammdatum.NeueZeiträume = new List<Business.Wochenarbeitstag>();
             _vorhandeneIds = new Business.Lehrerstammdatum().GetWochenarbeitstageByLehrerstammdatum(ViewModel.Lehrerstammdatum.Id).Select(w => w.Id).ToList();
         }
 

@@ -49,7 +49,6 @@ namespace Obmelia.Ui.Views.Controls
             wochenarbeitstag.Fr = GlobaleEinstellungen.StdFreitag;
             wochenarbeitstag.Sa = GlobaleEinstellungen.StdSamstag;
             wochenarbeitstag.EndOfYear = new DateTime(datumBeginn.Month >= 8 ? datumBeginn.Year + 1 : datumBeginn.Year, 7, 31);
-            wochenarbeitstag.Lehrerstammdatum.NeueZeiträume = new System.Collections.Generic.List<Business.Wochenarbeitstag>();
 
             wav.DataContext = wochenarbeitstag;
             wav.ShowDialog();
