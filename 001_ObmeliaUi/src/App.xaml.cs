@@ -69,6 +69,7 @@ namespace Obmelia.Ui
             ServiceProvider.Instance.Register<IEingabeDialog, EingabeDialog>();
             ServiceProvider.Instance.Register<IModalDialog, LehrerstammdatumDialog>();
             ServiceProvider.Instance.Register<IFehlerlisteDialog, FehlerlisteDialog>();
+            // Import, Maßnahmen und Statistik
             ServiceProvider.Instance.Register<IImportDialog, ImportDialog>();
             ServiceProvider.Instance.Register<IMaßnahmenDialog, MaßnahmenDialog>();
             ServiceProvider.Instance.Register<IStatistiktabelleListDialog, StatistiktabelleListDialog>();
