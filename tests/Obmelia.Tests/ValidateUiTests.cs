@@ -112,10 +112,13 @@ namespace Obmelia.Tests
         {
             using (new TestDatenbank())
             {
-                NeueLehrkraft("Erste, Eva", "EE");
+                int erste = NeueLehrkraft("Erste, Eva", "EE");
                 int zweite = NeueLehrkraft("Zweite, Zoe", "EE");
                 Assert.Equal(1, Validate.Lehrerprüfung(new LehrerstammdatumManager().GetLehrerstammdatum(zweite), null, null, 1));
                 Assert.Contains("Das Kürzel wird bereits bei Namen Erste, Eva verwendet.", Validate.GetGesamtfehlertext(zweite));
+                // Vor dem Bearbeiten (ShowEditCommand) aus den gespeicherten Daten.
+                Validate.Lehrerprüfung(new LehrerstammdatumManager().GetLehrerstammdatum(erste), null, null, -1);
+                Assert.Contains("Das Kürzel wird bereits bei Namen Erste, Eva verwendet.", Validate.GetGesamtfehler(zweite));
 
                 int dritte = NeueLehrkraft("Dritte, Dora", "DD");
                 Assert.Equal(2, Validate.Lehrerprüfung(new LehrerstammdatumManager().GetLehrerstammdatum(dritte), null, null, 1));
