@@ -1,0 +1,57 @@
+using System.Windows;
+using System.Windows.Controls;
+using Obmelia.Ui.ViewModels;
+
+namespace Obmelia.Ui.Views
+{
+    /// <summary>
+    /// Interaction logic for BenutzerView.xaml
+    /// </summary>
+    public partial class BenutzerView : Window
+    {
+        /// <summary>
+        /// Bare window; its DataContext is the BenutzerViewModel that BenutzerDialog binds, in Add
+        /// or Edit mode.
+        /// </summary>
+        public BenutzerView()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// PasswordBox.Password is not bindable, so each box pushes its SecureString into the view
+        /// model here.
+        /// </summary>
+        private void kennwortPWB_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            if (this.DataContext != null)
+                ((BenutzerViewModel)this.DataContext).SecurePasswordNew = ((PasswordBox)sender).SecurePassword;
+        }
+
+        private void kennwortConfirmPWB_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            if (this.DataContext != null)
+                ((BenutzerViewModel)this.DataContext).SecurePasswordConfirm = ((PasswordBox)sender).SecurePassword;
+        }
+
+        /// <summary>
+        /// The view model saves but never closes this window, so it closes itself; Click runs
+        /// before the bound command, which still saves through the DataContext.
+        /// </summary>
+        private void btnUpdate_Click(object sender, RoutedEventArgs e)
+        {
+            this.Close();
+        }
+
+        /// <summary>
+        /// In Add mode the cancel command closes the window through
+        /// BenutzerListViewModel.CloseAddDialog; in Edit mode it only restores the values, so the
+        /// window closes itself.
+        /// </summary>
+        private void btnCancel_Click(object sender, RoutedEventArgs e)
+        {
+            if (((BenutzerViewModel)this.DataContext).Modus == Modus.Edit)
+                this.Close();
+        }
+    }
+}
