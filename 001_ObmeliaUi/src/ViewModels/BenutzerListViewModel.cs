@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using Obmelia.Business;
 using Obmelia.Ui.Common;
+using Obmelia.Ui.Dialogs.ViewModels;
 using Obmelia.Ui.Service;
 using Obmelia.Ui.Serviceinterface;
 
@@ -28,6 +29,15 @@ namespace Obmelia.Ui.ViewModels
         private int _selectedIndex;
         private int _maxIndex;
         private IBenutzerDialog addDialog;
+        private ObservableCollection<IDialogViewModel> _Dialogs = new ObservableCollection<IDialogViewModel>();
+
+        /// <summary>
+        /// Dialogs-Property
+        /// </summary>
+        public ObservableCollection<IDialogViewModel> Dialogs
+        {
+            get { return _Dialogs; }
+        }
 
         #region Konstruktoren
 
@@ -126,7 +136,7 @@ namespace Obmelia.Ui.ViewModels
 
         /// <summary>
         /// Fragt vor dem Löschen nach, wenn die Löschabfrage eingestellt ist; ohne sie wird ohne
-        /// Rückfrage gelöscht.
+        /// Rückfrage gelöscht. Der Dialog-Host der Liste zeigt die Frage an, bevor Show zurückkehrt.
         /// </summary>
         /// <param name="frage">Text der Rückfrage</param>
         /// <returns>true, wenn gelöscht werden soll</returns>
@@ -136,7 +146,10 @@ namespace Obmelia.Ui.ViewModels
             {
                 return true;
             }
-            return MessageBox.Show(frage, "Löschabfrage", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes;
+            MessageBoxViewModel m = new MessageBoxViewModel(frage, "Löschabfrage");
+            m.Buttons = MessageBoxButton.YesNo;
+            m.Image = MessageBoxImage.Question;
+            return m.Show(this.Dialogs) == MessageBoxResult.Yes;
         }
 
         /// <summary>
