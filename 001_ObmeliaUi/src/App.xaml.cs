@@ -65,6 +65,15 @@ namespace Obmelia.Ui
 
             // Die Registrierungen der Bildschirme folgen hier.
             // -- Anfang Bildschirme --
+            // Benutzer und Kennwörter, Ferien, Einstellungen, Historie
+            ServiceProvider.Instance.Register<IBenutzerListDialog, BenutzerListDialog>();
+            ServiceProvider.Instance.Register<IBenutzerDialog, BenutzerDialog>();
+            ServiceProvider.Instance.Register<IResetPasswordDialog, ResetPasswordDialog>();
+            ServiceProvider.Instance.Register<IChangePasswordDialog, ChangePasswordDialog>();
+            ServiceProvider.Instance.Register<IFerienZeitraumListDialog, FerienZeitraumListDialog>();
+            ServiceProvider.Instance.Register<IFerienZeitraumDialog, FerienZeitraumDialog>();
+            ServiceProvider.Instance.Register<IEinstellungDialog, EinstellungDialog>();
+            ServiceProvider.Instance.Register<IHistorieDialog, HistorieDialog>();
             // -- Ende Bildschirme --
 
             #endregion

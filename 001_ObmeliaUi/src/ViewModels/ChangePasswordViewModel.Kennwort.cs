@@ -26,14 +26,13 @@ namespace Obmelia.Ui.ViewModels
         public SecureString SecurePasswordConfirm { get; set; }
 
         /// <summary>
-        /// Without the password nothing can be changed here, so the dialog tells who can help and
-        /// closes as cancelled.
+        /// Erklärt, wer ein vergessenes Kennwort ersetzen kann; der Dialog bleibt offen.
         /// </summary>
         private void KennwortVergessenClick()
         {
-            MessageBox.Show("Bitte wenden Sie sich an Ihren Administrator. Er kann Ihr Kennwort zurücksetzen.", "Kennwort vergessen");
-            _changePasswordView.DialogResult = false;
-            _changePasswordView.Close();
+            MessageBox.Show("Ihr Administrator kann Ihr Kennwort in der Benutzerverwaltung zurücksetzen. " +
+                            "Danach müssen Sie bei der Anmeldung ein neues Kennwort vergeben.",
+                            "Kennwort vergessen", MessageBoxButton.OK, MessageBoxImage.Information);
         }
     }
 }

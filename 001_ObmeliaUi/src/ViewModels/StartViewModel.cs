@@ -268,7 +268,7 @@ namespace Obmelia.Ui.ViewModels
                 return new ActionCommand(p =>
                 {
                     var dialog = ServiceProvider.Instance.Get<IFerienZeitraumListDialog>();
-                    dialog.BindViewModel(FerienZeitraumListViewModel.Instance());
+                    dialog.BindViewModel(new FerienZeitraumListViewModel(0));
                     dialog.ShowDialog();
                     this.Aktualisieren();
                 });
@@ -282,7 +282,7 @@ namespace Obmelia.Ui.ViewModels
                 return new ActionCommand(p =>
                 {
                     var dialog = ServiceProvider.Instance.Get<IBenutzerListDialog>();
-                    dialog.BindViewModel(BenutzerListViewModel.Instance());
+                    dialog.BindViewModel(new BenutzerListViewModel(0));
                     dialog.ShowDialog();
                     this.Aktualisieren();
                 });
