@@ -35,11 +35,12 @@ namespace Obmelia.Ui.Views
         }
 
         /// <summary>
-        /// The view model saves but never closes this window, so it closes itself; Click runs
-        /// before the bound command, which still saves through the DataContext.
+        /// The view model saves but never closes this window, so it closes itself once the save
+        /// command has run; a failure message is shown while the window still hosts the dialogs.
         /// </summary>
         private void btnUpdate_Click(object sender, RoutedEventArgs e)
         {
+            ((BenutzerViewModel)this.DataContext).UpdateCommand.Execute(null);
             this.Close();
         }
 
