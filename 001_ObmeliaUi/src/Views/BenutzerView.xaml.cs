@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using Obmelia.Ui.Serviceinterface;
 using Obmelia.Ui.ViewModels;
 
 namespace Obmelia.Ui.Views
@@ -7,7 +8,7 @@ namespace Obmelia.Ui.Views
     /// <summary>
     /// Interaction logic for BenutzerView.xaml
     /// </summary>
-    public partial class BenutzerView : Window
+    public partial class BenutzerView : Window, IBenutzerView
     {
         /// <summary>
         /// Bare window; its DataContext is the BenutzerViewModel that BenutzerDialog binds, in Add
@@ -16,6 +17,15 @@ namespace Obmelia.Ui.Views
         public BenutzerView()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Centers the window on the given window; anything that is not a Window leaves it without
+        /// owner.
+        /// </summary>
+        public void SetOwner(object window)
+        {
+            this.Owner = window as Window;
         }
 
         /// <summary>
