@@ -73,6 +73,15 @@ namespace Obmelia.Ui
             ServiceProvider.Instance.Register<IImportDialog, ImportDialog>();
             ServiceProvider.Instance.Register<IMaßnahmenDialog, MaßnahmenDialog>();
             ServiceProvider.Instance.Register<IStatistiktabelleListDialog, StatistiktabelleListDialog>();
+            // Benutzer und Kennwörter, Ferien, Einstellungen, Historie
+            ServiceProvider.Instance.Register<IBenutzerListDialog, BenutzerListDialog>();
+            ServiceProvider.Instance.Register<IBenutzerDialog, BenutzerDialog>();
+            ServiceProvider.Instance.Register<IResetPasswordDialog, ResetPasswordDialog>();
+            ServiceProvider.Instance.Register<IChangePasswordDialog, ChangePasswordDialog>();
+            ServiceProvider.Instance.Register<IFerienZeitraumListDialog, FerienZeitraumListDialog>();
+            ServiceProvider.Instance.Register<IFerienZeitraumDialog, FerienZeitraumDialog>();
+            ServiceProvider.Instance.Register<IEinstellungDialog, EinstellungDialog>();
+            ServiceProvider.Instance.Register<IHistorieDialog, HistorieDialog>();
             // -- Ende Bildschirme --
 
             #endregion
