@@ -65,6 +65,23 @@ namespace Obmelia.Ui
 
             // Die Registrierungen der Bildschirme folgen hier.
             // -- Anfang Bildschirme --
+            // Lehrerdaten und Fehlerliste
+            ServiceProvider.Instance.Register<IEingabeDialog, EingabeDialog>();
+            ServiceProvider.Instance.Register<IModalDialog, LehrerstammdatumDialog>();
+            ServiceProvider.Instance.Register<IFehlerlisteDialog, FehlerlisteDialog>();
+            // Import, Maßnahmen und Statistik
+            ServiceProvider.Instance.Register<IImportDialog, ImportDialog>();
+            ServiceProvider.Instance.Register<IMaßnahmenDialog, MaßnahmenDialog>();
+            ServiceProvider.Instance.Register<IStatistiktabelleListDialog, StatistiktabelleListDialog>();
+            // Benutzer und Kennwörter, Ferien, Einstellungen, Historie
+            ServiceProvider.Instance.Register<IBenutzerListDialog, BenutzerListDialog>();
+            ServiceProvider.Instance.Register<IBenutzerDialog, BenutzerDialog>();
+            ServiceProvider.Instance.Register<IResetPasswordDialog, ResetPasswordDialog>();
+            ServiceProvider.Instance.Register<IChangePasswordDialog, ChangePasswordDialog>();
+            ServiceProvider.Instance.Register<IFerienZeitraumListDialog, FerienZeitraumListDialog>();
+            ServiceProvider.Instance.Register<IFerienZeitraumDialog, FerienZeitraumDialog>();
+            ServiceProvider.Instance.Register<IEinstellungDialog, EinstellungDialog>();
+            ServiceProvider.Instance.Register<IHistorieDialog, HistorieDialog>();
             // -- Ende Bildschirme --
 
             #endregion
