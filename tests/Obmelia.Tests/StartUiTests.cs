@@ -1,8 +1,10 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Security;
 using Obmelia.Business;
 using Obmelia.Ui.Common;
+using Obmelia.Ui.ViewModels;
 using Xunit;
 
 namespace Obmelia.Tests
@@ -148,6 +150,22 @@ namespace Obmelia.Tests
                 Assert.Equal(new DateTime(2026, 10, 15), einstellung.ErhebungsStichtag);
                 Assert.Equal(new DateTime(jahr, 1, 1), einstellung.ErhebungszeitraumBegin);
                 Assert.Equal(new DateTime(jahr, 2, DateTime.IsLeapYear(jahr) ? 29 : 28), einstellung.ErhebungszeitraumEnde);
+            }
+        }
+
+        [Fact]
+        public void AktuellesCommandLiestDieOffenenMaßnahmenJeArt()
+        {
+            using (new TestDatenbank())
+            {
+                var start = new StartViewModel(0);
+                start.OffeneMaßnahmen = null;
+
+                start.AktuellesCommand.Execute(null);
+
+                Assert.Equal(new[] { "BEM-Maßnahme(n)", "Gesundmeldung(en)", "Lohnfortzahlungsmaßnahme(n)" },
+                    start.OffeneMaßnahmen.Select(m => m.Typ).OrderBy(t => t).ToArray());
+                Assert.All(start.OffeneMaßnahmen, m => Assert.Equal(0, m.Anzahl));
             }
         }
     }
