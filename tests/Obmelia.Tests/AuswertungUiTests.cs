@@ -46,6 +46,29 @@ namespace Obmelia.Tests
         }
 
         /// <summary>
+        /// The row's done button stores the measure as done; the list's done/open filter then
+        /// shows it only among the done ones.
+        /// </summary>
+        [Fact]
+        public void MaßnahmeÜberDieZeileErledigtWirdGespeichertUndGefiltert()
+        {
+            using (var db = new TestDatenbank())
+            {
+                int lehrer = new LehrerstammdatumManager().AddLehrerstammdatum(188888, "Muster, Erika", "MUS", new DateTime(1970, 5, 1), 4, 2, "", 0, false, false, false, 0, 0, "");
+                int id = new MaßnahmenübersichtManager().AddMaßnahmenübersicht(188888, lehrer, false, 2, DateTime.Today);
+
+                var liste = new MaßnahmenübersichtListViewModel(0);
+                liste.MaßnahmenübersichtList.Single(m => m.Id == id).MaßnahmeErledigtCommand.Execute(null);
+
+                Assert.True(new MaßnahmenübersichtManager().GetMaßnahmenübersicht(id).Erledigt);
+                liste.FilterErledigt = 2;
+                Assert.DoesNotContain(liste.MaßnahmenübersichtList, m => m.Id == id);
+                liste.FilterErledigt = 1;
+                Assert.True(liste.MaßnahmenübersichtList.Single(m => m.Id == id).Erledigt);
+            }
+        }
+
+        /// <summary>
         /// The statistics list shows StatistiktabelleManager's rows: one per group, each holding
         /// the cells SummentabelleErstellen stored for that group.
         /// </summary>
