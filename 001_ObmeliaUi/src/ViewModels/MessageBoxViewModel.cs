@@ -62,8 +62,8 @@ namespace Obmelia.Ui.ViewModels
         /// </summary>
         public System.Windows.MessageBoxResult Show(System.Collections.Generic.IList<IDialogViewModel> collection)
         {
-            // Adding only queues the dialog, so the returned Result is its value at that moment,
-            // not the user's later choice.
+            // The dialog host shows the dialog modally when it is added, so Result holds the
+            // user's choice when Add returns.
             try
             {
                 collection.Add(this);
