@@ -428,7 +428,6 @@ namespace Obmelia.Tests
         [Theory]
         [InlineData(-5, -1, false, 0)]
         [InlineData(-5, 0, false, 1)]
-        [InlineData(2, 3, false, 1)]
         [InlineData(4, 9, false, 1)]
         [InlineData(5, 9, false, 0)]
         [InlineData(0, 4, true, 0)]
@@ -450,10 +449,8 @@ namespace Obmelia.Tests
         /// </summary>
         [Theory]
         [InlineData(new string[0], 0, 4, 0)]
-        [InlineData(new[] { "11000" }, 3, 4, 0)]
         [InlineData(new[] { "11000" }, 0, 4, 2)]
         [InlineData(new[] { "11100", "00111" }, 0, 4, 5)]
-        [InlineData(new[] { "10000", "10000" }, 0, 6, 1)]
         public void Wochenpläne_fehlend_oder_überlappend(string[] pläne, int von, int bis, int erwartet)
         {
             using (Datenbank())

@@ -147,7 +147,8 @@ namespace Obmelia.Tests
                 string text = PdfText(datei);
                 Assert.Contains("Müller, Jürgen", text);
                 Assert.Contains("Bezirksregierung Musterstadt", text);
-                Assert.Contains("BEM", text);
+                Assert.Contains("\nBEM\n", text);
+                Assert.Contains("23.03.2026", text);
                 Assert.Contains("02.02.2026 - 20.03.2026", text);
                 Assert.DoesNotContain("04.05.2025", text);
             }

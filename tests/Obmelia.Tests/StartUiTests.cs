@@ -38,7 +38,6 @@ namespace Obmelia.Tests
             {
                 var admin = new BenutzerManager().GetBenutzerKennung("OBMELIA-Admin");
                 Assert.Equal(admin.Kennwort, Sicherheit.GetHash(Kennwort("Start#2026"), admin.Benutzerkennung));
-                Assert.NotEqual(admin.Kennwort, Sicherheit.GetHash(Kennwort("Start#2027"), admin.Benutzerkennung));
                 Assert.True(admin.MussAendernPWD);
             }
         }

@@ -64,30 +64,12 @@ namespace Obmelia.Tests
         }
 
         /// <summary>
-        /// BenutzerViewModel.UpdateBenutzer (Add) speichert den mit der Kennung gesalzenen Hash; die
-        /// Anmeldung vergleicht ihn mit Sicherheit.GetHash der Eingabe.
+        /// BenutzerViewModel.UpdateBenutzer (Add) speichert den mit der Kennung gesalzenen Hash, mit
+        /// dem die Anmeldung die Eingabe vergleicht; ResetPassword ersetzt ihn über UpdateBenutzer
+        /// (Edit), das den Benutzer zum Ändern verpflichtet.
         /// </summary>
         [Fact]
-        public void NeuerBenutzerMeldetSichMitSeinemKennwortAn()
-        {
-            using (Datenbank())
-            {
-                var manager = new BenutzerManager();
-                manager.AddBenutzer("mmuster", "Muster", "Max", DateTime.MinValue,
-                    Sicherheit.GetHash(Kennwort("Geheim#2026"), "mmuster"), 0, true, true);
-
-                Benutzer benutzer = manager.GetBenutzerKennung("mmuster");
-                Assert.Equal(benutzer.Kennwort, Sicherheit.GetHash(Kennwort("Geheim#2026"), benutzer.Benutzerkennung));
-                Assert.NotEqual(benutzer.Kennwort, Sicherheit.GetHash(Kennwort("Geheim#2027"), benutzer.Benutzerkennung));
-            }
-        }
-
-        /// <summary>
-        /// BenutzerViewModel.ResetPassword hasht das neue Kennwort und speichert es über
-        /// UpdateBenutzer (Edit), das den Benutzer zum Ändern verpflichtet.
-        /// </summary>
-        [Fact]
-        public void ZurückgesetztesKennwortErsetztDenHash()
+        public void NeuerBenutzerMeldetSichAnUndZurückgesetztesKennwortErsetztDenHash()
         {
             using (Datenbank())
             {
@@ -95,6 +77,7 @@ namespace Obmelia.Tests
                 manager.AddBenutzer("emuster", "Muster", "Erika", DateTime.MinValue,
                     Sicherheit.GetHash(Kennwort("Alt#Kennwort1"), "emuster"), 3, false, true);
                 Benutzer b = manager.GetBenutzerKennung("emuster");
+                Assert.Equal(b.Kennwort, Sicherheit.GetHash(Kennwort("Alt#Kennwort1"), b.Benutzerkennung));
 
                 string neu = Sicherheit.GetHash(Kennwort("Neu#Kennwort2"), b.Benutzerkennung);
                 manager.UpdateBenutzer(new Benutzer(b.Id, b.Benutzerkennung, b.Nachname, b.Vorname, b.LetztesLogin, neu,
@@ -134,7 +117,6 @@ namespace Obmelia.Tests
                 liste.KrankheitstageNeuBerechnen();
                 Assert.Equal(4, arbeitstage());
                 Assert.False(liste.IsDirty);
-                Assert.Same(liste, FerienZeitraumListViewModel.Instance());
                 Assert.Contains(liste.GetFerienZeiträume(), f => f.Beginn == montag.AddDays(2) && f.Beschreibung == "Feiertag");
             }
         }

@@ -296,6 +296,7 @@ namespace Obmelia.Ui.ViewModels
                 return new ActionCommand(p =>
                 {
                     ServiceProvider.Instance.Get<IEinstellungDialog>().ShowDialog();
+                    GlobaleEinstellungen.LoadEigenschaften();
                     this.Aktualisieren();
                 });
             }

@@ -45,12 +45,16 @@ namespace Obmelia.Ui.Views
         }
 
         /// <summary>
-        /// The view model saves but never closes this window, so it closes itself once the save
-        /// command has run; a failure message is shown while the window still hosts the dialogs.
+        /// Both boxes hand their passwords to the view model, also when nothing was typed. The view
+        /// model saves but never closes this window, so it closes itself once the save command has
+        /// run; a failure message is shown while the window still hosts the dialogs.
         /// </summary>
         private void btnUpdate_Click(object sender, RoutedEventArgs e)
         {
-            ((BenutzerViewModel)this.DataContext).UpdateCommand.Execute(null);
+            var benutzer = (BenutzerViewModel)this.DataContext;
+            benutzer.SecurePasswordNew = kennwortPWB.SecurePassword;
+            benutzer.SecurePasswordConfirm = kennwortConfirmPWB.SecurePassword;
+            benutzer.UpdateCommand.Execute(null);
             this.Close();
         }
 
