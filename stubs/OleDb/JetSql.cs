@@ -121,11 +121,7 @@ namespace System.Data.OleDb
                 var to = ToDate(b);
                 switch (interval.ToLowerInvariant())
                 {
-                    case "yyyy": return to.Year - from.Year;
                     case "m": return (to.Year * 12 + to.Month) - (from.Year * 12 + from.Month);
-                    case "h": return (long)(to - from).TotalHours;
-                    case "n": return (long)(to - from).TotalMinutes;
-                    case "s": return (long)(to - from).TotalSeconds;
                     default: return (long)(to.Date - from.Date).TotalDays;
                 }
             });
@@ -136,8 +132,6 @@ namespace System.Data.OleDb
                 switch (interval.ToLowerInvariant())
                 {
                     case "yyyy": date = date.AddYears((int)n); break;
-                    case "m": date = date.AddMonths((int)n); break;
-                    case "ww": date = date.AddDays(7 * n); break;
                     default: date = date.AddDays(n); break;
                 }
                 return date.ToString(DateFormat, CultureInfo.InvariantCulture);
@@ -197,13 +191,13 @@ namespace System.Data.OleDb
         {
             switch ((declared ?? "").ToUpperInvariant())
             {
-                case "INTEGER": case "LONG": case "INT": case "COUNTER": case "AUTOINCREMENT": case "SMALLINT": return typeof(int);
-                case "BYTE": case "TINYINT": return typeof(byte);
-                case "DOUBLE": case "REAL": case "FLOAT": return typeof(double);
-                case "CURRENCY": case "MONEY": case "DECIMAL": case "NUMERIC": return typeof(decimal);
-                case "BIT": case "YESNO": case "BOOLEAN": case "LOGICAL": return typeof(bool);
-                case "DATETIME": case "DATE": return typeof(DateTime);
-                case "TEXT": case "MEMO": case "VARCHAR": case "CHAR": case "LONGTEXT": return typeof(string);
+                case "INTEGER": case "LONG": return typeof(int);
+                case "BYTE": return typeof(byte);
+                case "DOUBLE": case "REAL": return typeof(double);
+                case "CURRENCY": return typeof(decimal);
+                case "BIT": case "YESNO": return typeof(bool);
+                case "DATETIME": return typeof(DateTime);
+                case "TEXT": return typeof(string);
                 default: return null;
             }
         }

@@ -13,16 +13,13 @@ namespace System.Data.OleDb
 {
     public enum OleDbType
     {
-        BigInt = 20, Boolean = 11, Currency = 6, Date = 7, Double = 5, Integer = 3,
-        SmallInt = 2, UnsignedTinyInt = 17, VarWChar = 202, WChar = 130
+        Boolean = 11, Currency = 6, Date = 7, Double = 5, Integer = 3, UnsignedTinyInt = 17, VarWChar = 202
     }
 
     public sealed class OleDbConnection : DbConnection
     {
         private string connectionString = "";
         internal SqliteConnection Inner;
-
-        public OleDbConnection() { }
 
         public OleDbConnection(string connectionString)
         {
@@ -104,7 +101,6 @@ namespace System.Data.OleDb
         private readonly OleDbParameterCollection parameters = new OleDbParameterCollection();
 
         public OleDbCommand() { }
-        public OleDbCommand(string cmdText) { CommandText = cmdText; }
         public OleDbCommand(string cmdText, OleDbConnection connection) { CommandText = cmdText; Connection = connection; }
 
         public override string CommandText { get; set; }

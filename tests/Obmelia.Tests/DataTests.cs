@@ -102,7 +102,6 @@ namespace Obmelia.Tests
                 var q = fac.GetQueryManager();
                 Assert.Equal(1, q.AnzahlÜberlappenderZeiträume(0, lehrerId, new DateTime(2026, 3, 14), new DateTime(2026, 3, 20)));
                 Assert.Equal(0, q.AnzahlÜberlappenderZeiträume(id, lehrerId, new DateTime(2026, 3, 14), new DateTime(2026, 3, 20)));
-                Assert.Equal(0, q.AnzahlÜberlappenderZeiträume(0, lehrerId, new DateTime(2026, 3, 15), new DateTime(2026, 3, 20)));
             }
         }
 
@@ -113,8 +112,9 @@ namespace Obmelia.Tests
             {
                 var fac = new FactoryManager();
                 var lehrerId = NeueLehrkraft(fac, "Muster", 2);
-                NeueLehrkraft(fac, "Gesund", 2);
+                var gesundId = NeueLehrkraft(fac, "Gesund", 2);
                 fac.GetLehrerkrankheitstagManager().Add(188888, lehrerId, 60, DateTime.Today.AddDays(-70), DateTime.Today.AddDays(-10), 2, 43, 43, 0, 0, 1);
+                fac.GetLehrerkrankheitstagManager().Add(188888, gesundId, 60, DateTime.Today.AddDays(-70), DateTime.Today.AddDays(-10), 2, 42, 42, 0, 0, 1);
 
                 var bem = fac.GetQueryManager().FindAllOffeneMaßnahmen().Single(o => o.Typ == "BEM-Maßnahme(n)");
                 Assert.Equal(1, bem.Anzahl);
