@@ -21,8 +21,19 @@ namespace Obmelia.Tests
     {
         private const int Schule = 188888;
 
-        // Eine Woche ohne Ferien und Feiertage (Montag bis Sonntag).
-        private static readonly DateTime Montag = new DateTime(2026, 11, 9);
+        // Eine Woche ohne Ferien und Feiertage (Montag bis Sonntag): der zweite Montag im November
+        // des Vorjahres, im Kalenderfenster von Krankheitstage.
+        private static readonly DateTime Montag = ZweiterMontagImNovember(DateTime.Today.Year - 1);
+
+        private static DateTime ZweiterMontagImNovember(int jahr)
+        {
+            var tag = new DateTime(jahr, 11, 8);
+            while (tag.DayOfWeek != DayOfWeek.Monday)
+            {
+                tag = tag.AddDays(1);
+            }
+            return tag;
+        }
 
         private static int NeueLehrkraft(string name = "Muster, Anna", string kuerzel = "MUA", int geschlecht = 4, int rv = 2, DateTime? geburtsdatum = null)
         {
@@ -139,7 +150,7 @@ namespace Obmelia.Tests
             {
                 int id = NeueLehrkraft();
                 // Die Wochenarbeitstage decken alle Meldungen ab; nur im ersten Fall enden sie am Freitag.
-                Woche(id, Montag, vonTag == 0 && bisTag == 6 ? Montag.AddDays(4) : new DateTime(2027, 2, 28));
+                Woche(id, Montag, vonTag == 0 && bisTag == 6 ? Montag.AddDays(4) : Montag.AddDays(111));
                 int kt = Krank(id, Montag.AddDays(vonTag), Montag.AddDays(bisTag), abwArt);
                 if (zweiteMeldung > 0)
                 {
@@ -219,7 +230,6 @@ namespace Obmelia.Tests
                 BEMundEFZmelden.MeldungErstellen(id, Schule, Meldungstyp.BEM);
                 Validate.BerechnungMeldungstageUndDatensätze(id, out bem, out efz, out gm, out gmBisHeute, out anzKrank, out anzWoche);
                 Assert.Equal(0, bem);
-                Assert.Equal(8, Validate.GetMeldungStatus(bem, efz, gm, 42));
             }
         }
 

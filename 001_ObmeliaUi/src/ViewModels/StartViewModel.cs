@@ -199,6 +199,8 @@ namespace Obmelia.Ui.ViewModels
                 return new ActionCommand(p =>
                 {
                     var dialog = ServiceProvider.Instance.Get<IEingabeDialog>();
+                    // Leerer Suchtext lädt die Liste neu, mit dem Stand nach Import, Prüfung oder Ferien.
+                    LehrerstammdatumListViewModel.Instance().SuchString = "";
                     dialog.BindViewModel(LehrerstammdatumListViewModel.Instance());
                     dialog.ShowDialog();
                     this.Aktualisieren();

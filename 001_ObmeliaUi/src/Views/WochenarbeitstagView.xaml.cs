@@ -55,12 +55,13 @@ namespace Obmelia.Ui.Views
         }
 
         /// <summary>
-        /// Fragt das Ende der Wiederholung ab, vorbelegt mit dem Ende des Schuljahres.
+        /// Fragt das Ende der Wiederholung ab; der Kalender zeigt das Ende des Schuljahres, gewählt
+        /// ist nichts, so dass Abbrechen nichts wiederholt.
         /// </summary>
         private void btnWiederholen_Click(object sender, RoutedEventArgs e)
         {
             var wnd = new EingabeDatumView();
-            wnd.datumEndeDatePicker.SelectedDate = ViewModel.EndOfYear;
+            wnd.datumEndeDatePicker.DisplayDate = ViewModel.EndOfYear;
             wnd.ShowDialog();
             DateTime? datum = wnd.datumEndeDatePicker.SelectedDate;
             if (datum != null)
