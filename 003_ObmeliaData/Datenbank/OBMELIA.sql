@@ -61,7 +61,7 @@ CREATE TABLE Wochenarbeitstage (
 
 CREATE TABLE Benutzer (
     Id INTEGER PRIMARY KEY AUTOINCREMENT,
-    Benutzerkennung TEXT,
+    Benutzerkennung TEXT COLLATE NOCASE,
     Nachname TEXT,
     Vorname TEXT,
     LetztesLogin DATETIME,

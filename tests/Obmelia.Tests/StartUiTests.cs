@@ -1,8 +1,11 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Security;
+using System.Threading;
 using Obmelia.Business;
+using Obmelia.Data.DBManager;
 using Obmelia.Ui.Common;
 using Obmelia.Ui.ViewModels;
 using Xunit;
@@ -10,8 +13,8 @@ using Xunit;
 namespace Obmelia.Tests
 {
     /// <summary>
-    /// Anmeldung (Sicherheit) und Stichtag der Statistik (GlobaleEinstellungen.SetStichtag), je auf
-    /// einer eigenen Kopie der Vorlage.
+    /// Anmeldung (Sicherheit), Stichtag der Statistik (GlobaleEinstellungen.SetStichtag), Verschieben
+    /// und Sichern der Datenbank, je auf einer eigenen Kopie der Vorlage.
     /// </summary>
     [Collection("Datenbank")]
     public class StartUiTests
@@ -165,6 +168,44 @@ namespace Obmelia.Tests
                 Assert.Equal(new[] { "BEM-Maßnahme(n)", "Gesundmeldung(en)", "Lohnfortzahlungsmaßnahme(n)" },
                     start.OffeneMaßnahmen.Select(m => m.Typ).OrderBy(t => t).ToArray());
                 Assert.All(start.OffeneMaßnahmen, m => Assert.Equal(0, m.Anzahl));
+            }
+        }
+
+        [Fact]
+        public void VerschiebenAusDemProgrammordnerMitDokumentenVerbindetMitDerKopie()
+        {
+            using (var db = new TestDatenbank())
+            {
+                Directory.CreateDirectory(Path.Combine(db.Ordner, "Dokumente"));
+                var ziel = Directory.CreateDirectory(Path.Combine(db.Ordner, "Daten")).FullName;
+                GlobaleEinstellungen.ProgrammPfad = db.Ordner;
+                string meldung;
+
+                Assert.Equal(0, GlobaleEinstellungen.DatenVezeichnisVerschieben(db.Ordner, ziel, out meldung));
+
+                Assert.Equal(string.Format(AccessDB.AccessOleDbConnectionStringFormat, Path.Combine(ziel, "OBMELIA.mdb")),
+                    GlobaleEinstellungen.Connectionstring);
+                Assert.Equal(188888, new EinstellungManager().GetEinstellung().SchulNummer);
+            }
+        }
+
+        [Fact]
+        public void ZweiSicherungenEinesTagesSindZweiDateienMitDemJeweiligenStand()
+        {
+            using (var db = new TestDatenbank())
+            {
+                GlobaleEinstellungen.DatenbankPfad = db.Ordner;
+                GlobaleEinstellungen.SicherungsPfad = Path.Combine(db.Ordner, "Sicherung");
+                Sicherung.DatenbankSichern();
+                Thread.Sleep(1100);
+                SetzeStichtag(new DateTime(2026, 3, 3));
+                Sicherung.DatenbankSichern();
+
+                var sicherungen = Directory.GetFiles(GlobaleEinstellungen.SicherungsPfad).OrderBy(f => f).ToArray();
+                Assert.Equal(2, sicherungen.Length);
+                Obmelia.Data.Properties.Settings.Default["OBMELIAConnectionString"] =
+                    string.Format(AccessDB.AccessOleDbConnectionStringFormat, sicherungen[1]);
+                Assert.Equal(new DateTime(2026, 3, 3), new EinstellungManager().GetEinstellung().ErhebungsStichtag);
             }
         }
     }

@@ -381,6 +381,13 @@ namespace Obmelia.Ui.Common
 
             LoadEigenschaften();
 
+            // The Bezirksregierung of the school decides whether letters carry the Personalnummer.
+            var schule = new SchuleManager().GetSchule(SchulNummer);
+            if (schule != null)
+            {
+                Br = schule.SCK062;
+            }
+
             // Runs after LoadEigenschaften, which supplies the ErhebungsStichtag day this
             // computation reads.
             SetStichtagStatistikjahr(false, false);
@@ -555,7 +562,9 @@ namespace Obmelia.Ui.Common
                 }
 
                 // From the program folder only OBMELIA.mdb and the Dokumente subfolder are taken;
-                // other program files stay behind.
+                // other program files stay behind. The connection ends on the folder that got the
+                // database.
+                var datenbankZiel = ziel;
                 if (quelle == ProgrammPfad)
                 {
                     File.Copy(Path.Combine(quelle, "OBMELIA.mdb"), Path.Combine(ziel, "OBMELIA.mdb"));
@@ -566,6 +575,7 @@ namespace Obmelia.Ui.Common
                     }
                     else
                     {
+                        ModifyConnectionStrings(ziel);
                         return 0;
                     }
                 }
@@ -593,7 +603,7 @@ namespace Obmelia.Ui.Common
                         Directory.Move(quelle, ziel);
                     }
                 }
-                ModifyConnectionStrings(ziel);
+                ModifyConnectionStrings(datenbankZiel);
                 return 0;
             }
             catch (System.Exception ex)

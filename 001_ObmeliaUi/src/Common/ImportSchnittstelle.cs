@@ -46,7 +46,7 @@ namespace Obmelia.Ui.Common
                     {
                         kapitel = kapitel + ".htm";
                     }
-                    Process.Start("https://hilfe.example/obmelia/hilfe/" + kapitel.ToLower());
+                    Process.Start(new ProcessStartInfo("https://hilfe.example/obmelia/hilfe/" + kapitel.ToLower()) { UseShellExecute = true });
                 }
                 else
                 {

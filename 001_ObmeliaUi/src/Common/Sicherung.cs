@@ -10,7 +10,7 @@ namespace Obmelia.Ui.Common
         public static void DatenbankSichern()
         {
             var sicherungspfad = GlobaleEinstellungen.SicherungsPfad;
-            var zuSicherndeDatei = Path.Combine(sicherungspfad, "AS_" + GlobaleEinstellungen.SchulNummer + "_" + DateTime.Today.ToString("yyyy_MM_dd-hh_mm_ss") + ".mdb");
+            var zuSicherndeDatei = Path.Combine(sicherungspfad, "AS_" + GlobaleEinstellungen.SchulNummer + "_" + DateTime.Now.ToString("yyyy_MM_dd-HH_mm_ss") + ".mdb");
             var datenbankfile = Path.Combine(GlobaleEinstellungen.DatenbankPfad, "OBMELIA.mdb");
 
             if (!Directory.Exists(sicherungspfad))

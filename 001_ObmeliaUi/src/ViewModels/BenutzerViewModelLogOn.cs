@@ -112,7 +112,7 @@ namespace Obmelia.Ui.ViewModels
         {
             var dialog = ServiceProvider.Instance.Get<IChangePasswordDialog>();
             var view = new ChangePasswordDialogView(dialog);
-            var kennwortDialog = new ChangePasswordViewModel(view);
+            var kennwortDialog = new ChangePasswordViewModel(view) { Benutzerkennung = this.Benutzerkennung };
             dialog.BindViewModel<ChangePasswordViewModel>(kennwortDialog);
             if (view.ShowDialog() != true)
             {

@@ -11,6 +11,11 @@ namespace Obmelia.Ui.ViewModels
     public partial class ChangePasswordViewModel
     {
         /// <summary>
+        /// Kennung des Benutzers, dessen Kennwort geändert wird (Überschrift des Fensters)
+        /// </summary>
+        public string Benutzerkennung { get; set; }
+
+        /// <summary>
         /// Bisheriges Kennwort
         /// </summary>
         public SecureString SecurePassword { get; set; }
