@@ -242,14 +242,13 @@ namespace Obmelia.Business
             fac.GetHistorieManager().Add(Helper.GetHistorientext(i.LehrerId, " Ein Wochenarbeitstagszeitraum wurde geändert."), Catalogs.Bewegungsdatenkataloge.GetKuerzelVonId(i.LehrerId), (int)HistorieArt.Änderung);
         }
 
-        /// <summary>
-        /// Unlike the other working-day changes, this single delete does not call
-        /// LehrerKalenderZurücksetzen.
-        /// </summary>
         public void DeleteWochenarbeitstag(int id, int lehrerId)
         {
             FactoryManager fac = new FactoryManager();
             fac.GetWochenarbeitstagManager().Delete(id);
+
+            // Neuberechnung in AddWochenarbeitstag (s. Anmerkung dort)
+            Kalender.Krankheitstage.LehrerKalenderZurücksetzen(lehrerId);
             fac.GetHistorieManager().Add(Helper.GetHistorientext(lehrerId, " Ein Wochenarbeitstagszeitraum wurde gelöscht."), Catalogs.Bewegungsdatenkataloge.GetKuerzelVonId(lehrerId), (int)HistorieArt.Löschen);
         }
 

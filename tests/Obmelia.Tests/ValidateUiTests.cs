@@ -96,6 +96,27 @@ namespace Obmelia.Tests
             }
         }
 
+        /// <summary>
+        /// Wie WochenarbeitstagViewModel.Delete: Zeitraum löschen, dann prüfen.
+        /// </summary>
+        [Fact]
+        public void GelöschterWochenzeitraumZähltNichtMehrInDenArbeitstagen()
+        {
+            using (new TestDatenbank())
+            {
+                int id = NeueLehrkraft();
+                int woche = Woche(id, Montag, Montag.AddDays(6));
+                int kt = Krank(id, Montag, Montag.AddDays(6));
+                Prüfen(id);
+                Assert.Equal(5, new Lehrerstammdatum().GetLehrerkrankheitstageById(kt).PlausiRelevanteKrankheitstage);
+
+                new Lehrerstammdatum().DeleteWochenarbeitstag(woche, id);
+                Prüfen(id);
+
+                Assert.Equal(0, new Lehrerstammdatum().GetLehrerkrankheitstageById(kt).PlausiRelevanteKrankheitstage);
+            }
+        }
+
         [Theory]
         [InlineData("", "MUA", 4, 2, 1980, "Der Name muss angegeben werden.")]
         [InlineData("Muster, Anna", "", 4, 2, 1980, "Das Lehrerkürzel muss angegeben werden.")]

@@ -9,6 +9,8 @@ namespace Obmelia.Ui.Views
     /// </summary>
     public partial class EingabeDatumGesundmeldungView : Window
     {
+        private bool _ok;
+
         /// <summary>
         /// The caller reads datumPicker after the window closes, so the selected date must outlive
         /// Close.
@@ -20,6 +22,7 @@ namespace Obmelia.Ui.Views
 
         private void btnUpdate_Click(object sender, RoutedEventArgs e)
         {
+            _ok = true;
             this.Close();
         }
 
@@ -29,11 +32,22 @@ namespace Obmelia.Ui.Views
         }
 
         /// <summary>
-        /// Defaults to today so that closing without picking still yields a date.
+        /// Defaults to today so that OK without picking still yields a date.
         /// </summary>
         private void Window_Initialized(object sender, EventArgs e)
         {
             datumPicker.SelectedDate = DateTime.Today;
+        }
+
+        /// <summary>
+        /// Abbrechen or closing the window leaves no date selected, so nothing is printed.
+        /// </summary>
+        private void Window_Closed(object sender, EventArgs e)
+        {
+            if (!_ok)
+            {
+                datumPicker.SelectedDate = null;
+            }
         }
     }
 }

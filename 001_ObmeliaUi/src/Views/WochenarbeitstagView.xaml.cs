@@ -56,7 +56,8 @@ namespace Obmelia.Ui.Views
 
         /// <summary>
         /// Fragt das Ende der Wiederholung ab; der Kalender zeigt das Ende des Schuljahres, gewählt
-        /// ist nichts, so dass Abbrechen nichts wiederholt.
+        /// ist nichts, so dass Abbrechen nichts wiederholt. Ist in einem neuen Zeitraum noch nichts
+        /// gespeichert, wird die angezeigte Woche wie mit "Speichern" gesichert und wiederholt.
         /// </summary>
         private void btnWiederholen_Click(object sender, RoutedEventArgs e)
         {
@@ -67,6 +68,11 @@ namespace Obmelia.Ui.Views
             if (datum != null)
             {
                 ViewModel.EndOfYear = (DateTime)datum;
+                if (ViewModel.Modus == Modus.Add && ViewModel.Lehrerstammdatum.NeueZeiträume.Count == 0)
+                {
+                    ViewModel.UpdateWochenarbeitstagCommand.Execute(null);
+                    NeueZeiträumeMerken();
+                }
                 ViewModel.WochenarbeitstageWiederholenCommand.Execute(null);
                 this.Close();
             }

@@ -73,10 +73,6 @@ namespace Obmelia.Ui.Views.Controls
         private static void OnMaxSelectedIndexChanged(DependencyObject source, DependencyPropertyChangedEventArgs e)
         {
             var sndc = (DataNavigatorControl)source;
-            // Writing the value back inside its own change callback raises no second change,
-            // because the value is already equal. Refresh is what actually updates the buttons and
-            // the text.
-            sndc.MaxSelectedIndex = (int)e.NewValue;
             sndc.Refresh();
         }
         /// <summary>

@@ -61,6 +61,8 @@ namespace Obmelia.Ui.Views.Controls
             WochenarbeitstagViewModel wochenarbeitstag = (WochenarbeitstagViewModel)((Button)sender).DataContext;
 
             wochenarbeitstag.Modus = Modus.Edit;
+            DateTime datumBeginn = wochenarbeitstag.DatumBeginn;
+            wochenarbeitstag.EndOfYear = new DateTime(datumBeginn.Month >= 8 ? datumBeginn.Year + 1 : datumBeginn.Year, 7, 31);
 
             if (wochenarbeitstag.PlausiStatus != 0)
             {
