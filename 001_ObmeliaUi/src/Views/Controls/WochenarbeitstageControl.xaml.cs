@@ -48,7 +48,7 @@ namespace Obmelia.Ui.Views.Controls
             wochenarbeitstag.Do = GlobaleEinstellungen.StdDonnerstag;
             wochenarbeitstag.Fr = GlobaleEinstellungen.StdFreitag;
             wochenarbeitstag.Sa = GlobaleEinstellungen.StdSamstag;
-            wochenarbeitstag.EndOfYear = new DateTime(datumBeginn.Month >= 8 ? datumBeginn.Year + 1 : datumBeginn.Year, 7, 31);
+            wochenarbeitstag.EndOfYear = Schuljahresende(datumBeginn);
 
             wav.DataContext = wochenarbeitstag;
             wav.ShowDialog();
@@ -61,8 +61,7 @@ namespace Obmelia.Ui.Views.Controls
             WochenarbeitstagViewModel wochenarbeitstag = (WochenarbeitstagViewModel)((Button)sender).DataContext;
 
             wochenarbeitstag.Modus = Modus.Edit;
-            DateTime datumBeginn = wochenarbeitstag.DatumBeginn;
-            wochenarbeitstag.EndOfYear = new DateTime(datumBeginn.Month >= 8 ? datumBeginn.Year + 1 : datumBeginn.Year, 7, 31);
+            wochenarbeitstag.EndOfYear = Schuljahresende(wochenarbeitstag.DatumBeginn);
 
             if (wochenarbeitstag.PlausiStatus != 0)
             {
@@ -71,6 +70,14 @@ namespace Obmelia.Ui.Views.Controls
 
             wav.DataContext = wochenarbeitstag;
             wav.ShowDialog();
+        }
+
+        /// <summary>
+        /// Der 31. Juli des Schuljahres, in dem das Datum liegt (das Schuljahr beginnt im August).
+        /// </summary>
+        private static DateTime Schuljahresende(DateTime datum)
+        {
+            return new DateTime(datum.Month >= 8 ? datum.Year + 1 : datum.Year, 7, 31);
         }
     }
 }
