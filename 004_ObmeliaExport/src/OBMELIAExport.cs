@@ -102,8 +102,8 @@ namespace Obmelia.Export {
         #region Public Methods
 
         /// <summary>
-        /// Each section sets Result to 0 before writing and to 8 if it throws, so the returned
-        /// value reflects the last section attempted.
+        /// Each section sets Result to 0 before writing and to 8 if it throws; once a section has
+        /// thrown, the returned value stays 8.
         /// </summary>
         public static int ExportAll(string fileName) {
 
@@ -115,10 +115,7 @@ namespace Obmelia.Export {
             if (lList != null) {
                 try {
                     Result = 0;
-                    // string.Format fills {0} with the current time and {1} with "erstellt"
-                    // wherever the text contains them. A stray brace in any record makes Format
-                    // throw, and the section reports 8.
-                    MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(string.Format(ExportLehrer(lList), DateTime.Now, "erstellt")));
+                    MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(ExportLehrer(lList)));
                     // Store keeps the bytes uncompressed. The last argument is the entry's
                     // comment.
                     zipStorer.AddStream(ZipStorer.Compression.Store, "lehrer.csv", ms, DateTime.Now, "Lehrerstammdaten");
@@ -141,8 +138,10 @@ namespace Obmelia.Export {
 
             if (lkList != null) {
                 try {
-                    Result = 0;
-                    MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(string.Format(ExportKrankheitstage(lkList), DateTime.Now, "erstellt")));
+                    if (Result != 8) {
+                        Result = 0;
+                    }
+                    MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(ExportKrankheitstage(lkList)));
                     zipStorer.AddStream(ZipStorer.Compression.Store, "krankentage.csv", ms, DateTime.Now, "Lehrerkrankheitstage");
                     ms.Close();
                 } catch (Exception) {
@@ -152,8 +151,10 @@ namespace Obmelia.Export {
 
             if (waList != null) {
                 try {
-                    Result = 0;
-                    MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(string.Format(ExportWochenarbeitstage(waList), DateTime.Now, "erstellt")));
+                    if (Result != 8) {
+                        Result = 0;
+                    }
+                    MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(ExportWochenarbeitstage(waList)));
                     zipStorer.AddStream(ZipStorer.Compression.Store, "wochenarbeitstage.csv", ms, DateTime.Now, "Wochenarbeitstage");
                     ms.Close();
                 } catch (Exception) {
@@ -164,8 +165,10 @@ namespace Obmelia.Export {
             List<FerienZeitraum> fzList = FerienZeitraumManager.Instance().FerienZeitraumList;
             if (fzList != null) {
                 try {
-                    Result = 0;
-                    MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(string.Format(ExportFerienzeiten(fzList), DateTime.Now, "erstellt")));
+                    if (Result != 8) {
+                        Result = 0;
+                    }
+                    MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(ExportFerienzeiten(fzList)));
                     zipStorer.AddStream(ZipStorer.Compression.Store, "ferienzeiten.csv", ms, DateTime.Now, "Ferienzeiten");
                 } catch (Exception) {
                     Result = 8;

@@ -68,6 +68,20 @@ namespace Obmelia.Tests
         }
 
         [Fact]
+        public void ExportAll_KlammerImNamen_SchreibtLehrerdateiUnverändert()
+        {
+            using (TestDatenbank db = new TestDatenbank())
+            {
+                Lehrkraft("MEI", "Meier {Vertretung}", 2);
+                string datei = Path.Combine(db.Ordner, "export.zip");
+
+                Assert.Equal(0, OBMELIAExport.ExportAll(datei));
+
+                Assert.Equal("MEI;188888;Meier {Vertretung};12.04.1975;2;PN-MEI;4", CsvDateien(datei)["lehrer.csv"][1]);
+            }
+        }
+
+        [Fact]
         public void PrintStatistik_SchreibtGruppenUndZahlen()
         {
             string datei = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
