@@ -183,11 +183,12 @@ namespace Obmelia.Ui.Common
                 }
                 catch
                 {
-                    // Application.Current.Shutdown does not return early, so the constructor keeps
-                    // running after any of these failures.
+                    // Application.Current.Shutdown does not return early, so the constructor returns
+                    // here itself; after the failures below it keeps running.
                     MessageBox.Show(
                         "Das OBMELIA-Datenbankverzeichnis (/DV) existiert nicht und konnte auch nicht angelegt werden!");
                     Application.Current.Shutdown();
+                    return;
                 }
             }
 
@@ -442,7 +443,7 @@ namespace Obmelia.Ui.Common
             
             if (!File.Exists(databasePath))
             {
-                KopiereDatenbank();
+                KopiereDatenbank(datenbankPfad);
             }
             KopiereGpcio();
             var connectionstr = string.Format(Obmelia.Data.DBManager.AccessDB.AccessOleDbConnectionStringFormat,
@@ -488,10 +489,10 @@ namespace Obmelia.Ui.Common
             File.Delete(quelle);
         }
 
-        private static void KopiereDatenbank()
+        private static void KopiereDatenbank(string datenbankPfad)
         {
             var source = Path.Combine(ProgrammPfad, "OBMELIA.mdb.Vorlage");
-            var destination = Path.Combine(DatenbankPfad, "OBMELIA.mdb");
+            var destination = Path.Combine(datenbankPfad, "OBMELIA.mdb");
             if (!File.Exists(destination))
             {
                 File.Copy(source, destination, false);
@@ -639,9 +640,9 @@ namespace Obmelia.Ui.Common
 
             try
             {
-                if (Systempfad != ProgrammPfad)
+                if (ObmeliaTabsPfad != ProgrammPfad)
                 {
-                    KopiereWennNeuer(Path.Combine(new string[] { ProgrammPfad }), Systempfad, "GPCTABS.mdb");
+                    KopiereWennNeuer(Path.Combine(new string[] { ProgrammPfad }), ObmeliaTabsPfad, "GPCTABS.mdb");
                 }
             }
             catch (System.Exception)
@@ -653,7 +654,7 @@ namespace Obmelia.Ui.Common
             {
                 if (HelpPfad != Path.Combine(ProgrammPfad, "Help"))
                 {
-                    KopiereWennNeuer(Path.Combine(new string[] { ProgrammPfad }), HelpPfad, "OBMELIA.chm");
+                    KopiereWennNeuer(Path.Combine(ProgrammPfad, "Help"), HelpPfad, "OBMELIA.chm");
                 }
             }
             catch (System.Exception)

@@ -15,13 +15,13 @@ namespace Obmelia.Ui.Common
         /// </summary>
         public static string SearchRegistry()
         {
-            var encKeyObj = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"EncodeClasses2.Encode\Clsid");
+            using var encKeyObj = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"EncodeClasses2.Encode\Clsid");
             var encName = encKeyObj?.GetValue("").ToString();
             if (string.IsNullOrEmpty(encName))
             {
                 return "";
             }
-            var regObjMsEnc = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"CLSID\" + encName + @"\InProcServer32");
+            using var regObjMsEnc = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"CLSID\" + encName + @"\InProcServer32");
             return regObjMsEnc == null ? "" : regObjMsEnc.GetValue("").ToString();
         }
     }

@@ -275,9 +275,10 @@ namespace Obmelia.Ui.ViewModels
                         Message = "Es ist folgender Fehler aufgetreten: " + e.Message
                     };
                     box.Show(Dialogs);
+                    return;
                 }
-                // Runs even when adding failed, so the changed range is widened and the add dialog
-                // closes after the error box has been queued.
+                // Runs only when adding succeeded; after a failure the add dialog stays open with
+                // the input.
                 AenderungszeitraumFestlegen();
                 Container.CloseAddDialog();
             }

@@ -723,6 +723,7 @@ namespace Obmelia.Ui.ViewModels
         {
             Lehrerstammdatum lehrerstamm = new Lehrerstammdatum();
             lehrerkrankheitstage = new ObservableCollection<LehrerkrankheitstagViewModel>();
+            IstGesund = true;
 
             foreach (Lehrerkrankheitstag item in lehrerstamm.GetLehrerkrankheitstageByLehrerstammdatum(Id).OrderBy(k => k.DatumBeginn))
             {
@@ -742,8 +743,8 @@ namespace Obmelia.Ui.ViewModels
 
                 // Once 42 or more health-relevant days have been counted up to today, the record
                 // counts as not healthy only if a loaded period covers today. Below 42, any loaded
-                // period at all clears IstGesund. Nothing here sets it back to true, so one failed
-                // check lasts for the life of this instance.
+                // period at all clears IstGesund. It is set back to true before the loop, so each
+                // reload decides it anew.
                 if (GMrelevanteTageBisHeute >= 42)
                 {
                     if (item.DatumBeginn <= DateTime.Today && DateTime.Today <= item.DatumEnde)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Obmelia.Ui.Dialogs.Presenters;
 using Obmelia.Ui.Dialogs.ViewModels;
 using System.Windows;
 using Obmelia.Ui.ViewModels;
@@ -71,6 +72,9 @@ namespace Obmelia.Ui.ViewModels
             }
             catch (Exception)
             {
+                // If adding fails, the message is shown here directly, so the caller still gets
+                // the user's choice.
+                new MessageBoxPresenter().Show(this);
                 return this.Result;
             }
         }

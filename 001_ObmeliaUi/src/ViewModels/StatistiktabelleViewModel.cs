@@ -101,18 +101,22 @@ namespace Obmelia.Ui.ViewModels
                 {
                     QuoteMin1 = string.Format(FormatQuote, ((double)_tageMin1 / (double)_nettoUnterrichtstage) * 100);
                 }
+                else { QuoteMin1 = "n.def."; }
                 if (_nettoUnterrichtstage > 0)
                 {
                     QuoteBis3 = string.Format(FormatQuote, ((double)_tageBis3 / (double)_nettoUnterrichtstage) * 100);
                 }
+                else { QuoteBis3 = "n.def."; }
                 if (_nettoUnterrichtstage > 0)
                 {
                     QuoteBis30 = string.Format(FormatQuote, ((double)_tageBis30 / (double)_nettoUnterrichtstage) * 100);
                 }
+                else { QuoteBis30 = "n.def."; }
                 if (_nettoUnterrichtstage > 0)
                 {
                     QuoteÜber30 = string.Format(FormatQuote, ((double)_tageÜber30 / (double)_nettoUnterrichtstage) * 100);
                 }
+                else { QuoteÜber30 = "n.def."; }
                 OnPropertyChanged("NettoUnterrichtsTage");
             }
         }
