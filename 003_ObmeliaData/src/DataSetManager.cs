@@ -650,9 +650,10 @@ namespace Obmelia.Data
                         l.PlausiStatus = -1;
                     else
                         l.PlausiStatus = q.Field<int>("PlausiStatus");
-                    // Unlike FindAll and FindByLehrerstammdatum, LfdNr here has no null check, so
-                    // a null LfdNr makes Field<int> throw.
-                    l.LfdNr = q.Field<int>("LfdNr");
+                    if (q.Field<object>("LfdNr") == null)
+                        l.LfdNr = -1;
+                    else
+                        l.LfdNr = q.Field<int>("LfdNr");
                     return l;
                 }
             }
@@ -685,15 +686,12 @@ namespace Obmelia.Data
                             l.MassnahmenRelevanteKrankheitstage = -1;
                         else
                             l.MassnahmenRelevanteKrankheitstage = r.Field<int>("MassnahmenRelevanteKrankheitstage");
-                        // In FindAll a null MassnahmenStatus and a null PlausiStatus become 0,
-                        // while Find and FindByLehrerstammdatum use -1, so the two kinds of result
-                        // differ for the same row.
                         if (r.Field<object>("MassnahmenStatus") == null)
-                            l.MassnahmenStatus = 0;
+                            l.MassnahmenStatus = -1;
                         else
                             l.MassnahmenStatus = r.Field<int>("MassnahmenStatus");
                         if (r.Field<object>("PlausiStatus") == null)
-                            l.PlausiStatus = 0;
+                            l.PlausiStatus = -1;
                         else
                             l.PlausiStatus = r.Field<int>("PlausiStatus");
                         if (r.Field<object>("LfdNr") == null)
@@ -1588,10 +1586,6 @@ namespace Obmelia.Data
                 }
             }
 
-            /// <summary>
-            /// MaßnahmenArt is not updated, so the maßnahmenArt argument is ignored and the stored
-            /// type stays the same.
-            /// </summary>
             public void Update(int id, int schulnummer, int lehrer, bool erledigt, int maßnahmenArt, DateTime gültigAb)
             {
                 using (var c = new OBMELIADataSet())
@@ -1602,6 +1596,7 @@ namespace Obmelia.Data
                     r.Schulnummer = schulnummer;
                     r.Lehrer = lehrer;
                     r.Erledigt = erledigt;
+                    r.MaßnahmenArt = maßnahmenArt;
                     r.GültigAb = gültigAb;
                     a.Update(c.Maßnahmenübersicht);
                 }

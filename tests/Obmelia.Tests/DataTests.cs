@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Obmelia.Data;
+using Obmelia.Data.DBManager;
 using Xunit;
 
 namespace Obmelia.Tests
@@ -63,6 +64,21 @@ namespace Obmelia.Tests
 
                 m.Delete(id);
                 Assert.Empty(m.FindByLehrerstammdatum(lehrerId));
+            }
+        }
+
+        [Fact]
+        public void KrankheitszeitraumOhneLfdNrWirdMitMinusEinsGefunden()
+        {
+            using (new TestDatenbank())
+            {
+                var fac = new FactoryManager();
+                var m = fac.GetLehrerkrankheitstagManager();
+                var id = m.Add(188888, NeueLehrkraft(fac, "Muster", 2), 5, new DateTime(2026, 9, 7), new DateTime(2026, 9, 11), 2, 5, 5, 0, 0, 1);
+                string error;
+                Assert.True(UpdateDb.RunCmd("UPDATE Lehrerkrankheitstage SET LfdNr=NULL WHERE Id=" + id, out error));
+
+                Assert.Equal(-1, m.Find(id).LfdNr);
             }
         }
 

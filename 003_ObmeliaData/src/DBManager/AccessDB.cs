@@ -24,20 +24,25 @@ namespace Obmelia.Data.DBManager
 
 			// JetEngine Komponente intialisieren
 			var objJro = Activator.CreateInstance(Type.GetTypeFromProgID("JRO.JetEngine"));
+			try
+			{
+				// Komprimieren
+				var param = new Object[] { string.Format(AccessOleDbConnectionStringFormat, dbpfad), string.Format(AccessOleDbConnectionStringFormat, komprimiertePfad) };
+				// CompactDatabase writes the compacted copy to the second path and needs the target
+				// not to exist, so a leftover temp file from an earlier run is removed first.
+				File.Delete(komprimiertePfad);
+				objJro.GetType().InvokeMember("CompactDatabase", BindingFlags.InvokeMethod, null, objJro, param);
 
-			// Komprimieren
-			var param = new Object[] { string.Format(AccessOleDbConnectionStringFormat, dbpfad), string.Format(AccessOleDbConnectionStringFormat, komprimiertePfad) };
-			// CompactDatabase writes the compacted copy to the second path and needs the target
-			// not to exist; a leftover temp file from an earlier run makes it fail.
-			objJro.GetType().InvokeMember("CompactDatabase", BindingFlags.InvokeMethod, null, objJro, param);
-
-			// Original löschen und komprimierte Datei in Datenbankpfad verschieben
-			File.Delete(dbpfad);
-			// Delete must come before Move, since File.Move throws if the target already exists.
-			File.Move(komprimiertePfad, dbpfad);
-
-			//JET-Objekt wieder freigeben
-			Marshal.ReleaseComObject(objJro);
+				// Original löschen und komprimierte Datei in Datenbankpfad verschieben
+				File.Delete(dbpfad);
+				// Delete must come before Move, since File.Move throws if the target already exists.
+				File.Move(komprimiertePfad, dbpfad);
+			}
+			finally
+			{
+				//JET-Objekt wieder freigeben
+				Marshal.ReleaseComObject(objJro);
+			}
 			return 0;
 		}
 

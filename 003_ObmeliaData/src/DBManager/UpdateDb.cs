@@ -609,14 +609,18 @@ namespace Obmelia.Data.DBManager
                 }
 
                 // Krankheitsgründe anpassen:
+                // Like the Reformationstag in step 2.0, the sort shift and the new reason KmE are
+                // only applied while KmE is missing, so a repeat of this step after a later failure
+                // neither shifts the sort values again nor adds a second KmE.
+                var kmeVorhanden = IstKrankheitsgrundVorhanden("KmE");
                 // alle +10
-                if (!RunCmd("UPDATE Krankheitsgruende SET Sort=Sort+10 WHERE ID>2", out error))
+                if (!kmeVorhanden && !RunCmd("UPDATE Krankheitsgruende SET Sort=Sort+10 WHERE ID>2", out error))
                 {
                     MessageBox.Show("Beim Ändern der Sortiervorschrift in der Tabelle der Krankheitsgründe ist ein Fehler aufgetreten:\r\n" + error, "Aktualisierung der Krankheitsgründe");
                 }
 
                 // KmE bei -Z ID=2 einfügen
-                if (!RunCmd("INSERT INTO Krankheitsgruende " +
+                if (!kmeVorhanden && !RunCmd("INSERT INTO Krankheitsgruende " +
                     "(ID,Sort,Kennung,Klartext,Stat_Relevant,GM_Relevant,BEM_Relevant,LFZ_Relevant,RV_Kennungen,Gueltig,Gueltig_ab,Gueltig_bis) " +
                     "SELECT (SELECT MAX(ID) FROM Krankheitsgruende)+1 AS ID, 3 AS Sort,\"KmE\" AS Kennung, \"Krankheit mit Hinweis auf eAU\" AS Klartext," +
                     "Stat_Relevant,GM_Relevant,BEM_Relevant,LFZ_Relevant,RV_Kennungen,Gueltig,Gueltig_ab,Gueltig_bis FROM Krankheitsgruende WHERE ID=2;",
@@ -666,6 +670,34 @@ namespace Obmelia.Data.DBManager
                 {
                     cmd.Parameters.AddWithValue("@beginn", (object)datum ?? DBNull.Value);
                     cmd.Parameters.AddWithValue("@ende", (object)datum ?? DBNull.Value);
+                    try
+                    {
+                        conn.Open();
+                        var dr = cmd.ExecuteReader();
+                        while (dr != null && dr.Read())
+                        {
+                            return true;
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// True if an absence reason with this Kennung exists. Any error gives false.
+        /// </summary>
+        private static bool IstKrankheitsgrundVorhanden(string kennung)
+        {
+            using (OleDbConnection conn = new OleDbConnection(QueryHistorie.Connection))
+            {
+                using (OleDbCommand cmd = new OleDbCommand("SELECT ID FROM Krankheitsgruende WHERE Kennung=?;", conn))
+                {
+                    cmd.Parameters.AddWithValue("@kennung", kennung);
                     try
                     {
                         conn.Open();
