@@ -190,6 +190,21 @@ namespace Obmelia.Tests
         }
 
         [Fact]
+        public void VerschiebenInEinenOrdnerMitDatenbankVerschiebtNichts()
+        {
+            using (var db = new TestDatenbank())
+            {
+                var ziel = Directory.CreateDirectory(Path.Combine(db.Ordner, "Daten")).FullName;
+                File.Copy(Path.Combine(db.Ordner, "OBMELIA.mdb"), Path.Combine(ziel, "OBMELIA.mdb"));
+                GlobaleEinstellungen.ProgrammPfad = AppContext.BaseDirectory;
+                string meldung;
+
+                Assert.Equal(4, GlobaleEinstellungen.DatenVezeichnisVerschieben(db.Ordner, ziel, out meldung));
+                Assert.True(File.Exists(Path.Combine(db.Ordner, "GPCTABS.mdb")));
+            }
+        }
+
+        [Fact]
         public void ZweiSicherungenEinesTagesSindZweiDateienMitDemJeweiligenStand()
         {
             using (var db = new TestDatenbank())

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Net;
 using System.Security;
 using Obmelia.Business;
 using Obmelia.Business.Catalogs;
+using Obmelia.Business.Common;
 using Obmelia.Business.Kalender;
 using Obmelia.Ui.Common;
 using Obmelia.Ui.ViewModels;
@@ -144,6 +146,45 @@ namespace Obmelia.Tests
                     new[] { neu.StdMontag, neu.StdDienstag, neu.StdMittwoch, neu.StdDonnerstag, neu.StdFreitag, neu.StdSamstag });
                 Assert.Equal(21, neu.BEMabTage);
             }
+        }
+
+        /// <summary>
+        /// ZfslViewModel.SelectCommand speichert das gewählte Seminar der Lehrkraft; ohne Auswahl
+        /// bleibt alles, wie es ist.
+        /// </summary>
+        [Fact]
+        public void SeminarauswahlSpeichertNurEinGewähltesSeminar()
+        {
+            using (Datenbank())
+            {
+                int lehrerId = Lehrkraft("ZFS", Montag());
+                var zfsl = ZfslViewModel.Instance();
+                zfsl.LehrerId = lehrerId;
+
+                zfsl.SelectedStudienSeminar = null;
+                zfsl.SelectCommand.Execute(null);
+                Assert.Equal(0, Direkt.GetZfsl(lehrerId));
+
+                zfsl.SelectedStudienSeminar = zfsl.StudienSeminareList.First();
+                zfsl.SelectCommand.Execute(null);
+                Assert.Equal(zfsl.SelectedStudienSeminar.Schulnummer, Direkt.GetZfsl(lehrerId));
+            }
+        }
+
+        private class ZweiRegeln : ViewModel
+        {
+            [StringLength(3, ErrorMessage = "Zu lang")]
+            [RegularExpression("[A-Z]*", ErrorMessage = "Nur Großbuchstaben")]
+            public string Kuerzel { get; set; }
+        }
+
+        /// <summary>
+        /// Verletzt ein Wert zwei Regeln seiner Eigenschaft, meldet ViewModel eine davon.
+        /// </summary>
+        [Fact]
+        public void ZweiVerletzteRegelnGebenEineMeldung()
+        {
+            Assert.Contains(new ZweiRegeln { Kuerzel = "abcd" }["Kuerzel"], new[] { "Zu lang", "Nur Großbuchstaben" });
         }
 
         /// <summary>

@@ -550,7 +550,7 @@ namespace Obmelia.Ui.Common
         public static int DatenVezeichnisVerschieben(string quelle, string ziel, out string message)
         {
             message = "";
-            if (File.Exists(ziel))
+            if (File.Exists(Path.Combine(ziel, "OBMELIA.mdb")))
             {
                 message = "Die Datenbank OBMELIA.mdb existiert bereits in dem Verzeichnis. Es wurden keine Dateien verschoben.";
                 return 4;

@@ -20,7 +20,7 @@ namespace Obmelia.Ui.Common
 
             if (!Validator.TryValidateObject(this, pValidationContext, pResults, true))
             {
-                var r = pResults.SingleOrDefault(result => result.MemberNames.Any(m => m == propertyName));
+                var r = pResults.FirstOrDefault(result => result.MemberNames.Any(m => m == propertyName));
                 
                 if (r != null)
                 {

@@ -5,10 +5,11 @@ namespace Obmelia.Ui.Enums
     public enum ImportmodusEnum
     {
         [Description("unbekannt")]
+        unknown,
+        [Description("Doppelte ignorieren")]
         DoppelteIgnorieren,
-        [Description("Doppelte ignotieren")]
-        DoppelteMergen,
         [Description("Doppelte zusammenführen")]
+        DoppelteMergen,
         DoppelteAsNew,
         [Description("Abbruch")]
         Abbort

@@ -392,8 +392,8 @@ namespace Obmelia.Ui.ViewModels
                     try
                     {
                         // The hash is salted with the user ID, so the same password gives
-                        // different hashes for different users; changing Benutzerkennung later
-                        // would stop the stored hash from matching.
+                        // different hashes for different users; a later change of Benutzerkennung
+                        // asks for a new password (Edit below).
                         this.Kennwort = Sicherheit.GetHash(SecurePasswordNew, this.Benutzerkennung);
                         // New users are always saved as active and must change their password,
                         // whatever the dialog shows; the returned ID is not kept.
@@ -413,6 +413,13 @@ namespace Obmelia.Ui.ViewModels
             }
             else if (this.Modus == Modus.Edit)
             {
+                // The stored hash is salted with the old Benutzerkennung, so a changed one needs a
+                // new password; ResetPassword asks for it and saves the user through this method.
+                if (this.Benutzerkennung != originalValue.Benutzerkennung && this.Kennwort == originalValue.Kennwort)
+                {
+                    ResetPassword();
+                    return;
+                }
                 // Each argument is an assignment expression, so it reassigns the property to
                 // itself and passes that value; MussAendernPWD is set to true on this object too,
                 // so every saved edit flags the user to change the password.
@@ -648,10 +655,9 @@ namespace Obmelia.Ui.ViewModels
             this.resetDialog = ServiceProvider.Instance.Get<IResetPasswordDialog>();
             this.resetDialog.BindViewModel<BenutzerViewModel>(this);
             this.resetDialog.ShowDialog();
-            // This runs after the modal dialog returns. SecurePassword must have been set while
-            // the dialog was open, otherwise Length throws on null. An empty entry leaves the
+            // This runs after the modal dialog returns. No entry, or an empty one, leaves the
             // stored password unchanged.
-            if (this.SecurePassword.Length > 0)
+            if (this.SecurePassword != null && this.SecurePassword.Length > 0)
             {
                 Kennwort = Sicherheit.GetHash(this.SecurePassword, this.Benutzerkennung);
                 Benutzer b = new Benutzer(this.Id, this.Benutzerkennung, this.Nachname, this.Vorname, LetztesLogin, Kennwort, AnzahlAnmeldungen, MussAendernPWD, BenutzerAktiv);

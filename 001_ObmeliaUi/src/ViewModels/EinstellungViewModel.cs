@@ -519,11 +519,11 @@ namespace Obmelia.Ui.ViewModels
                     string error;
                     int ok = GlobaleEinstellungen.DatenVezeichnisVerschieben(GlobaleEinstellungen.DatenbankPfad, DataPath, out error);
                     // A non-zero result from the move means failure and the error text is shown in
-                    // a dialog. The new path is still taken over below, whether or not the move
-                    // succeeded.
+                    // a dialog. The connection stays on the old folder, so the old path is kept.
                     if (ok != 0)
                     {
                         new MessageBoxViewModel("","") { Message = "Es ist eine Fehler aufgetreten: " + error }.Show(this.Dialogs);
+                        DataPath = GlobaleEinstellungen.DatenbankPfad;
                     }
 
                 }

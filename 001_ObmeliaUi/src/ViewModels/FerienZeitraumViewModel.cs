@@ -297,6 +297,8 @@ namespace Obmelia.Ui.ViewModels
                     Beschreibung = this.Beschreibung = this.Beschreibung
                 });
 
+                // The dates the period covered before count as changed as well as the new ones.
+                originalValue.AenderungszeitraumFestlegen();
                 AenderungszeitraumFestlegen();
                 // A new snapshot after saving makes a later Cancel return to the saved state
                 // rather than to the values first loaded.

@@ -386,6 +386,8 @@ namespace Obmelia.Ui.ViewModels
             Lehrerstammdatum.EFZrelevanteTage = efzTage;
             Lehrerstammdatum.GMrelevanteTage = gmTage;
             Lehrerstammdatum.GMrelevanteTageBisHeute = gmBisHeute;
+            Lehrerstammdatum.AnzahlKrankheitstage = anzKrank;
+            Lehrerstammdatum.AnzahlWochenarbeitstage = anzWoche;
 
             // The teacher counts as healthy only with 42 or more days up to today, and only when
             // this entry's period does not include today.
@@ -422,7 +424,7 @@ namespace Obmelia.Ui.ViewModels
             Lehrerstammdatum.EFZrelevanteTage = efzTage;
             Lehrerstammdatum.GMrelevanteTage = gmTage;
             Lehrerstammdatum.GMrelevanteTageBisHeute = gmBisHeute;
-            // Unlike Update, Delete also refreshes the number of sick days and working-week days.
+            // Like Update, Delete also refreshes the number of sick days and working-week days.
             Lehrerstammdatum.AnzahlKrankheitstage = anzKrank;
             Lehrerstammdatum.AnzahlWochenarbeitstage = anzWoche;
             Lehrerstammdatum.MeldeStatus = Validate.GetMeldungStatus(bemTage, efzTage, gmTage, GlobaleEinstellungen.BEMabTage);

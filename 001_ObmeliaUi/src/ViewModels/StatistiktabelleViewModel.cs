@@ -669,8 +669,9 @@ namespace Obmelia.Ui.ViewModels
         {
             Gruppenbezeichnung = statistik.Gruppenbezeichnung;
             Schulnummer = statistik.Schulnummer;
-            NettoUnterrichtsTage = statistik.NettoUnterrichtsTage;
+            // Gruppe first: the setters below write into the row of Tabelle that Gruppe names.
             Gruppe = statistik.Gruppe;
+            NettoUnterrichtsTage = statistik.NettoUnterrichtsTage;
             AnzahlGesamt = statistik.AnzahlGesamt;
             TageMin1 = statistik.TageMin1;
             LehrerMin1 = statistik.LehrerMin1;

@@ -403,9 +403,9 @@ namespace Obmelia.Ui.ViewModels
         /// </summary>
         private void Wiederholen()
         {
-            // With no new periods there is nothing to repeat; returning here skips the wait cursor
-            // entirely.
-            int anzahlArbeitstage = Lehrerstammdatum.NeueZeiträume.Count();
+            // With no new periods, or no list of them, there is nothing to repeat; returning here
+            // skips the wait cursor entirely.
+            int anzahlArbeitstage = Lehrerstammdatum.NeueZeiträume?.Count() ?? 0;
 
             if (anzahlArbeitstage == 0)
             {

@@ -106,10 +106,14 @@ namespace Obmelia.Ui.ViewModels
         }
 
         /// <summary>
-        /// Needs a selected seminar. With none selected, reading Schulnummer throws.
+        /// With no seminar selected, nothing is chosen or saved.
         /// </summary>
         private void SelectSeminar()
         {
+            if (_selectedStudienSeminar == null)
+            {
+                return;
+            }
             Zfsl = _selectedStudienSeminar.Schulnummer;
             Direkt.SetZfsl(LehrerId, Zfsl);
         }
