@@ -39,6 +39,7 @@ namespace Obmelia.Business
             // below.
             fristWochentage = fristWochentage.AddMonths(-14);
             fristStr = frist.ToString("dd.MM.yyyy");
+            fristWochentageStr = fristWochentage.ToString("dd.MM.yyyy");
 
             historieManager = new HistorieManager();
             using (conn = new OleDbConnection(connection))
@@ -52,21 +53,23 @@ namespace Obmelia.Business
                     {
                         conn.Open();
 
-                        OleDbDataReader rdr = cmdDateCheck.ExecuteReader();
-                        while (rdr != null && rdr.Read())
+                        using (OleDbDataReader rdr = cmdDateCheck.ExecuteReader())
                         {
-                            // MIN over an empty table returns DBNull, whose ToString is empty;
-                            // then the weekly deadline string stays unset.
-                            if (!String.IsNullOrEmpty(rdr[0].ToString()))
+                            while (rdr != null && rdr.Read())
                             {
-                                DateTime dateCheck = (DateTime)rdr[0];
-                                // Only moves the deadline earlier, never later, e.g. oldest sick
-                                // day 15.03.2014 against 01.11.2014 gives 15.03.2014.
-                                if (dateCheck < fristWochentage)
+                                // MIN over an empty table returns DBNull, whose ToString is empty;
+                                // then the weekly deadline stays the general one.
+                                if (!String.IsNullOrEmpty(rdr[0].ToString()))
                                 {
-                                    fristWochentage = dateCheck;
+                                    DateTime dateCheck = (DateTime)rdr[0];
+                                    // Only moves the deadline earlier, never later, e.g. oldest sick
+                                    // day 15.03.2014 against 01.11.2014 gives 15.03.2014.
+                                    if (dateCheck < fristWochentage)
+                                    {
+                                        fristWochentage = dateCheck;
+                                    }
+                                    fristWochentageStr = fristWochentage.ToString("dd.MM.yyyy");
                                 }
-                                fristWochentageStr = fristWochentage.ToString("dd.MM.yyyy");
                             }
                         }
                     }

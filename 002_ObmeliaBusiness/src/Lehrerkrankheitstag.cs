@@ -41,8 +41,7 @@ namespace Obmelia.Business
         {
             get
             {
-                // Any missing field triggers a full reload that overwrites all cached fields
-                // except massnahmenStatus.
+                // Any missing field triggers a full reload that overwrites all cached fields.
                 if (!this.schulnummer.HasValue)
                 {
                     this.Refresh();
@@ -139,8 +138,6 @@ namespace Obmelia.Business
         {
             get
             {
-                // Refresh never assigns massnahmenStatus, so with only an Id this getter throws
-                // InvalidOperationException after the reload.
                 if (!this.massnahmenStatus.HasValue)
                 {
                     this.Refresh();
@@ -234,6 +231,7 @@ namespace Obmelia.Business
             abwArt = l.AbwArt;
             plausiRelevanteKrankheitstage = l.PlausiRelevanteKrankheitstage;
             massnahmenRelevanteKrankheitstage = l.MassnahmenRelevanteKrankheitstage;
+            massnahmenStatus = l.MassnahmenStatus;
             plausiStatus = l.PlausiStatus;
             lfdNr = l.LfdNr;
         }

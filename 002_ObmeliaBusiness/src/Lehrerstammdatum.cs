@@ -103,25 +103,25 @@ namespace Obmelia.Business
         }
 
         /// <summary>
-        /// The lehrerId parameter is not passed to BulkUpdate. Every call writes the same global
-        /// history line with "*" as the abbreviation. Calling it once per record therefore logs one
-        /// identical entry per record.
+        /// The lehrerId parameter is not passed to BulkUpdate. No history entry is written here;
+        /// BulkSave logs the recalculation once.
         /// </summary>
         public void BulkUpdateLehrterkrankheitstag(int id, int schulnummer, int lehrerId, int abwTage, DateTime datumBeginn, DateTime datumEnde, int abwArt, int plausiRelevanteKrankheitstage, int massnahmenRelevanteKrankheitstage, int massnahmenStatus, int plausiStatus, int lfdNr)
         {
             FactoryManager fac = new FactoryManager();
             fac.GetLehrerkrankheitstagManager().BulkUpdate(id, schulnummer, abwTage, datumBeginn, datumEnde, abwArt, plausiRelevanteKrankheitstage, massnahmenRelevanteKrankheitstage, massnahmenStatus, plausiStatus, lfdNr);
-            fac.GetHistorieManager().Add("Für alle Lehrkräfte wurden die Krankheitstage neu berechnet.", "*", (int)HistorieArt.Änderung);
         }
 
         /// <summary>
-        /// Returns whatever the manager's BulkSave reports. No history entry is written here,
-        /// because BulkUpdate already logs the recalculation.
+        /// Returns whatever the manager's BulkSave reports. The recalculation is logged here once,
+        /// as one global history line with "*" as the abbreviation.
         /// </summary>
         public int BulkSaveLehrterkrankheitstag()
         {
             FactoryManager fac = new FactoryManager();
-            return fac.GetLehrerkrankheitstagManager().BulkSave();
+            int retVal = fac.GetLehrerkrankheitstagManager().BulkSave();
+            fac.GetHistorieManager().Add("Für alle Lehrkräfte wurden die Krankheitstage neu berechnet.", "*", (int)HistorieArt.Änderung);
+            return retVal;
         }
 
         /// <summary>

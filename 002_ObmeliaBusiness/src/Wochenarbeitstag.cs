@@ -248,7 +248,7 @@ namespace Obmelia.Business
             // lehrestammdatum.
             global::Obmelia.Data.Lehrerstammdatum dataManager = new FactoryManager()
                 .GetLehrerstammdatumManager()
-                .FindByLehrerkrankheitstag(this.Id);
+                .FindByWochenarbeitstag(this.Id);
 
             // The Value calls throw InvalidOperationException if the birth date or one of the flag
             // columns is empty in the database.

@@ -471,6 +471,38 @@ namespace Obmelia.Tests
             }
         }
 
+        /// <summary>
+        /// Nur mit der Id erzeugt, lädt die Krankmeldung auch den gespeicherten Maßnahmenstatus.
+        /// </summary>
+        [Fact]
+        public void Krankmeldung_nur_mit_Id_liefert_den_Maßnahmenstatus()
+        {
+            using (Datenbank())
+            {
+                int id = LehrerAnlegen("MST", 4, 2, new DateTime(1980, 1, 1));
+                int krankId = new Lehrerstammdatum().AddLehrterkrankheitstag(Schulnummer, id, 5, Montag(), Montag().AddDays(4), 1, 5, 5, 2, 0, 1);
+
+                Assert.Equal(2, new Lehrerkrankheitstag(krankId).MassnahmenStatus);
+            }
+        }
+
+        /// <summary>
+        /// Das ZfsL eines Lehrers wird gespeichert; ohne Lehrer (Id 0) gibt es nichts zu speichern.
+        /// </summary>
+        [Fact]
+        public void Zfsl_speichern_mit_und_ohne_Lehrer()
+        {
+            using (Datenbank())
+            {
+                int id = LehrerAnlegen("ZFS", 4, 1, new DateTime(1980, 1, 1));
+                Obmelia.Business.Common.Direkt.SetZfsl(id, 123456);
+                Assert.Equal(123456, Obmelia.Business.Common.Direkt.GetZfsl(id));
+
+                Obmelia.Business.Common.Direkt.SetZfsl(0, 123456);
+                Assert.Equal(0, Obmelia.Business.Common.Direkt.GetZfsl(0));
+            }
+        }
+
         #endregion
     }
 }

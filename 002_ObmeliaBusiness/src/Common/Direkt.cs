@@ -70,6 +70,12 @@ namespace Obmelia.Business.Common
                 LehrerstammdatenTableAdapter manager = new LehrerstammdatenTableAdapter();
                 manager.FillById(dataset.Lehrerstammdaten, lehrerId);
 
+                // With no row loaded, as for Id 0, there is nothing to save.
+                if (dataset.Lehrerstammdaten.Rows.Count == 0)
+                {
+                    return;
+                }
+
                 // Only the first loaded row is changed, and Update writes it back through the same
                 // adapter.
                 dataset.Lehrerstammdaten.FirstOrDefault().Zfsl = zfsl;

@@ -503,8 +503,8 @@ namespace Obmelia.Business.Kalender
 
         public static void BasisKalenderErstellen()
         {
-            // The loop runs to Days exclusive, so the last window day is not added; with the end
-            // at midnight this leaves out 31 December of next year.
+            // The loop runs to Days inclusive, so the last window day, 31 December of next year,
+            // is added too.
             var tmp = EndeKalender - _startKalender;
             int ende = tmp.Days;
 
@@ -520,7 +520,7 @@ namespace Obmelia.Business.Kalender
             // rebuilt calendar.
             _ferien = null;
 
-            for (int a = 0; a < ende; a++)
+            for (int a = 0; a <= ende; a++)
             {
                 DateTime datum = _startKalender.AddDays(a);
                 DayOfWeek wochentag = datum.DayOfWeek;

@@ -43,8 +43,9 @@ namespace Obmelia.Business.Statistiken
         /// </summary>
         public static void EncryptFile(string inputFilename, string outputFilename)
 	{
-	    FileStream inputStream = new FileStream(inputFilename, FileMode.Open, FileAccess.Read);
-	    FileStream outputStream = new FileStream(outputFilename, FileMode.Create, FileAccess.Write);
+	    // Both streams are released when the method ends, also when a step below throws.
+	    using FileStream inputStream = new FileStream(inputFilename, FileMode.Open, FileAccess.Read);
+	    using FileStream outputStream = new FileStream(outputFilename, FileMode.Create, FileAccess.Write);
 
 		// Das Schlüssel und das Einmalspeisefeld für die symmetrische Verschlüsselung erstellen.
 	    byte[] key, iv;

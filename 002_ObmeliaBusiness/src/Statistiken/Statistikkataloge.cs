@@ -58,7 +58,7 @@ namespace Obmelia.Business.Statistiken
 
                 // Column 0 has no day range. Once 100 days are reached, later columns are kept
                 // only in the name dictionary.
-                if ((maxKrankheitstage > 100)
+                if ((maxKrankheitstage >= 100)
                     || (spalte.ID == 0))
                 {
                     continue;
