@@ -43,8 +43,9 @@ namespace Obmelia.Ui.ViewModels
 
         /// <summary>
         /// Das Kennwort wird mit der gespeicherten Benutzerkennung als Salt gehasht und mit dem
-        /// gespeicherten Hash verglichen; das Notfallkennwort des Tages wird ohne Salt gehasht
-        /// geprüft und verlangt danach ein neues Kennwort. Inaktive Benutzer werden abgewiesen.
+        /// gespeicherten Hash verglichen; das Notfallkennwort des Tages gilt nur für OBMELIA-Admin
+        /// (siehe KennwortVergessen), wird ohne Salt gehasht geprüft und verlangt danach ein neues
+        /// Kennwort. Inaktive Benutzer werden abgewiesen.
         /// </summary>
         public void LogOn()
         {
@@ -64,7 +65,7 @@ namespace Obmelia.Ui.ViewModels
                 return;
             }
 
-            bool notfall = Sicherheit.IsNotfallkennwort(GlobaleEinstellungen.SchulNummer, Sicherheit.GetHash(this.SecurePassword, ""));
+            bool notfall = benutzer.Benutzerkennung == "OBMELIA-Admin" && Sicherheit.IsNotfallkennwort(GlobaleEinstellungen.SchulNummer, Sicherheit.GetHash(this.SecurePassword, ""));
             if (!notfall && Sicherheit.GetHash(this.SecurePassword, benutzer.Benutzerkennung) != benutzer.Kennwort)
             {
                 LogOnError = "Fehler bei der Anmeldung. Benutzerkennung oder Kennwort ist falsch.";
