@@ -94,7 +94,8 @@ namespace Obmelia.Tests
 
         /// <summary>
         /// Ein Feiertag, wie ihn FerienZeitraumViewModel im Modus New speichert, zählt erst, wenn die
-        /// Liste mit Änderungen geschlossen wird; ohne Änderungen bleibt alles, wie es ist.
+        /// Liste mit Änderungen geschlossen wird, auch für eine Lehrkraft ohne Krankmeldung; ohne
+        /// Änderungen bleibt alles, wie es ist.
         /// </summary>
         [Fact]
         public void FeiertagÄndertDieKrankheitstageBeimSchließenDerListe()
@@ -103,6 +104,7 @@ namespace Obmelia.Tests
             {
                 var montag = Montag();
                 int lehrerId = Lehrkraft("FER", montag);
+                int gesundId = Lehrkraft("GES", montag);
                 new Lehrerstammdatum().AddLehrterkrankheitstag(Schulnummer, lehrerId, 5, montag, montag.AddDays(4), 1, -1, -1, 0, 0, 1);
                 Func<int> arbeitstage = () => new Lehrerstammdatum().GetLehrerkrankheitstageByLehrerstammdatum(lehrerId).Single().PlausiRelevanteKrankheitstage;
 
@@ -113,11 +115,13 @@ namespace Obmelia.Tests
                 liste.IsDirty = true;
                 liste.KrankheitstageNeuBerechnen();
                 Assert.Equal(5, arbeitstage());
+                Assert.Equal(5, Krankheitstage.GetNettoArbeitstage(gesundId, montag, montag.AddDays(4)));
 
                 new FerienZeitraumManager().AddFerienZeitraum(Schulnummer, montag.AddDays(2), montag.AddDays(2), 2, 0, "Feiertag");
                 liste.IsDirty = true;
                 liste.KrankheitstageNeuBerechnen();
                 Assert.Equal(4, arbeitstage());
+                Assert.Equal(4, Krankheitstage.GetNettoArbeitstage(gesundId, montag, montag.AddDays(4)));
                 Assert.False(liste.IsDirty);
                 Assert.Contains(liste.GetFerienZeiträume(), f => f.Beginn == montag.AddDays(2) && f.Beschreibung == "Feiertag");
             }
@@ -150,7 +154,8 @@ namespace Obmelia.Tests
 
         /// <summary>
         /// ZfslViewModel.SelectCommand speichert das gewählte Seminar der Lehrkraft; ohne Auswahl
-        /// bleibt alles, wie es ist.
+        /// bleibt alles, wie es ist. Die Vorauswahl für die nächste Lehrkraft gibt deren Seminar,
+        /// wie es DruckUndPDF.GetZfsl nach einem abgebrochenen Dialog liest.
         /// </summary>
         [Fact]
         public void SeminarauswahlSpeichertNurEinGewähltesSeminar()
@@ -168,6 +173,10 @@ namespace Obmelia.Tests
                 zfsl.SelectedStudienSeminar = zfsl.StudienSeminareList.First();
                 zfsl.SelectCommand.Execute(null);
                 Assert.Equal(zfsl.SelectedStudienSeminar.Schulnummer, Direkt.GetZfsl(lehrerId));
+
+                zfsl.LehrerId = Lehrkraft("ZFT", Montag());
+                zfsl.VorauswahlCommand.Execute(null);
+                Assert.Equal(0, zfsl.Zfsl);
             }
         }
 

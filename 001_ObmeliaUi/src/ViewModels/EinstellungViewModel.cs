@@ -519,11 +519,20 @@ namespace Obmelia.Ui.ViewModels
                     string error;
                     int ok = GlobaleEinstellungen.DatenVezeichnisVerschieben(GlobaleEinstellungen.DatenbankPfad, DataPath, out error);
                     // A non-zero result from the move means failure and the error text is shown in
-                    // a dialog. The connection stays on the old folder, so the old path is kept.
+                    // a dialog. While the new folder has no database, the connection stays on the
+                    // old folder and the old path is kept; a database moved before the failure is
+                    // followed to the new folder.
                     if (ok != 0)
                     {
                         new MessageBoxViewModel("","") { Message = "Es ist eine Fehler aufgetreten: " + error }.Show(this.Dialogs);
-                        DataPath = GlobaleEinstellungen.DatenbankPfad;
+                        if (!File.Exists(Path.Combine(DataPath, "OBMELIA.mdb")))
+                        {
+                            DataPath = GlobaleEinstellungen.DatenbankPfad;
+                        }
+                        else
+                        {
+                            GlobaleEinstellungen.ModifyConnectionStrings(DataPath);
+                        }
                     }
 
                 }

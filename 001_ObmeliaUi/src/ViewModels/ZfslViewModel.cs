@@ -136,11 +136,13 @@ namespace Obmelia.Ui.ViewModels
         }
 
         /// <summary>
-        /// A stored value of 0 or less leaves the current selection unchanged.
+        /// A stored value of 0 or less leaves the current selection unchanged. Zfsl takes this
+        /// teacher's stored value, so a dialog closed without a choice returns it.
         /// </summary>
         private void Vorauswahl()
         {
             int schulnr = Direkt.GetZfsl(LehrerId);
+            Zfsl = schulnr;
             if (schulnr > 0)
             {
                 Search(schulnr);

@@ -33,7 +33,7 @@ namespace Obmelia.Business.Kalender
 
         /// <summary>
         /// Keyed by teacher id; entries stay until reset, so changed working weeks are only seen
-        /// after LehrerKalenderZurücksetzen.
+        /// after LehrerKalenderZurücksetzen, and changed holidays after BasisKalenderErstellen.
         /// </summary>
         private static readonly Dictionary<int, List<Kalendertag>> LehrerKalender = new Dictionary<int, List<Kalendertag>>();
 
@@ -517,8 +517,10 @@ namespace Obmelia.Business.Kalender
             _kalender.Clear();
 
             // Clearing the holiday cache makes IsFerientag reload the holiday periods for the
-            // rebuilt calendar.
+            // rebuilt calendar. The teachers' calendars copy its days, so they are built anew on
+            // their next use.
             _ferien = null;
+            LehrerKalender.Clear();
 
             for (int a = 0; a <= ende; a++)
             {
