@@ -612,7 +612,7 @@ namespace Obmelia.Data.DBManager
                 // Like the Reformationstag in step 2.0, the sort shift and the new reason KmE are
                 // only applied while KmE is missing, so a repeat of this step after a later failure
                 // neither shifts the sort values again nor adds a second KmE.
-                var kmeVorhanden = IstKrankheitsgrundVorhanden("KmE");
+                var kmeVorhanden = new FactoryManager().GetKrankheitsgrundManager().FindAll().Any(k => k.Kennung == "KmE");
                 // alle +10
                 if (!kmeVorhanden && !RunCmd("UPDATE Krankheitsgruende SET Sort=Sort+10 WHERE ID>2", out error))
                 {
@@ -670,34 +670,6 @@ namespace Obmelia.Data.DBManager
                 {
                     cmd.Parameters.AddWithValue("@beginn", (object)datum ?? DBNull.Value);
                     cmd.Parameters.AddWithValue("@ende", (object)datum ?? DBNull.Value);
-                    try
-                    {
-                        conn.Open();
-                        var dr = cmd.ExecuteReader();
-                        while (dr != null && dr.Read())
-                        {
-                            return true;
-                        }
-                    }
-                    catch (Exception)
-                    {
-                    }
-                }
-            }
-
-            return false;
-        }
-
-        /// <summary>
-        /// True if an absence reason with this Kennung exists. Any error gives false.
-        /// </summary>
-        private static bool IstKrankheitsgrundVorhanden(string kennung)
-        {
-            using (OleDbConnection conn = new OleDbConnection(QueryHistorie.Connection))
-            {
-                using (OleDbCommand cmd = new OleDbCommand("SELECT ID FROM Krankheitsgruende WHERE Kennung=?;", conn))
-                {
-                    cmd.Parameters.AddWithValue("@kennung", kennung);
                     try
                     {
                         conn.Open();
