@@ -200,8 +200,8 @@ namespace Obmelia.Ui.ViewModels
 
         /// <summary>
         /// Wurden Ferienzeiträume geändert, werden beim Schließen der Liste die Krankheitstage aller
-        /// Krankmeldungen neu berechnet. Vorher werden der Basiskalender und die schon erstellten
-        /// Lehrerkalender neu erstellt, damit die geänderten Ferien zählen.
+        /// Krankmeldungen neu berechnet. Vorher wird der Basiskalender neu erstellt; die
+        /// Lehrerkalender entstehen danach neu, damit die geänderten Ferien zählen.
         /// </summary>
         public void KrankheitstageNeuBerechnen()
         {
@@ -211,11 +211,6 @@ namespace Obmelia.Ui.ViewModels
             }
 
             Business.Kalender.Krankheitstage.BasisKalenderErstellen();
-            Business.Lehrerstammdatum manager = new Business.Lehrerstammdatum();
-            foreach (int lehrerId in manager.LehrerkrankheitstagList.Select(l => l.LehrerId).Distinct())
-            {
-                Business.Kalender.Krankheitstage.LehrerKalenderZurücksetzen(lehrerId);
-            }
             Business.Kalender.Krankheitstage.UpdateKrankheitstage();
 
             IsDirty = false;
